@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Marks a named child point on a target with a UI image and applies a power hit when the marker is
+/// pressed.
+/// </summary>
+public class PowerAttackTarget : MonoBehaviour {
+
+	public GameObject Target;
+	public string inSidePlacement;
+
+	private Vector3 Tposition;
+	
+	public Image TargetMarkImage;
+	
+	
+	
+	// Use this for initialization
+	public void Start ()
+	{
+		TargetMarkImage = GetComponent<Image>();
+
+		// With a parent, the child's world position is first run through the parent's
+		// InverseTransformVector, which applies rotation and scale but not translation.
+		if (Target.transform.parent != null) // check if parent exist
+		{
+			// FindChild returns null when no child is named inSidePlacement, and the .transform
+			// access then throws.
+			Tposition = Camera.main.WorldToScreenPoint(Target.transform.parent.transform.InverseTransformVector(Target.transform.FindChild(inSidePlacement).transform.position));
+		}
+		else
+		{
+			Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
+		}
+	}
+	
+	// Update is called once per frame
+	public void Update () 
+	{
+		if(Target)
+		{
+			if (Target.transform.parent != null) // check if parent exist
+			{
+				Tposition = Camera.main.WorldToScreenPoint(Target.transform.parent.transform.InverseTransformVector(Target.transform.FindChild(inSidePlacement).transform.position));
+			}
+			else
+			{
+				Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
+			}
+			
+			// Same behind-camera test as Start; z at or below zero hides the marker instead of
+			// placing it.
+			if (Tposition.z > 0)
+			{
+				if(!TargetMarkImage.enabled)
+				{
+					TargetMarkImage.enabled=true;
+				}
+				
+				TargetMarkImage.rectTransform.position = new Vector3 (Tposition.x, Tposition.y, Tposition.z);
+			}
+			else
+			{
+				if(TargetMarkImage.enabled)
+				{
+					TargetMarkImage.enabled=false;
+				}
+			}
+			
+			
+		}
+	}
+
+	/// <summary>
+	/// The target component is read before Destroy, so the hit still lands; Destroy takes effect at
+	/// frame end, not at once.
+	/// </summary>
+	public void ButtonPress ()
+	{
+		Charactor c = Target.GetComponent<Charactor>();
+		Destroy (gameObject);
+		c.getPowerhit(55);
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class ShootArrow : MonoBehaviour
+{
+    public GameObject Arrow;
+    public GameObject ArrowParent;
+    private GameObject tempArrow;
+    public bool ShootNow;
+    /// <summary>
+    /// The held arrow is hidden while its spawned copy exists, then shown again.
+    /// </summary>
+    private void ShootStart()
+    {
+        Arrow.SetActive(false);
+    }
+    private void ShootEnd()
+    {
+        Arrow.SetActive(true);
+    }
+    private void Update()
+    {
+        if (ShootNow == true)
+        {
+            if (tempArrow)
+            {
+            }
+        }
+    }
+
+    public void InitArrow()
+    {
+        tempArrow = (GameObject)Instantiate(Arrow, Arrow.transform.position, Arrow.transform.rotation);
+        ShootStart();
+        // The copy lasts 1.8 s. A second call within that window loses the first copy's reference.
+        Invoke("DestroyArrow", 1.8f);
+    }
+    private void DestroyArrow()
+    {
+        Destroy(tempArrow);
+        ShootEnd();
+    }
+}
