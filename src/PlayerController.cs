@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a shark the player can lead; the Controller only looks it up.
+/// </summary>
+public class PlayerController : MonoBehaviour
+{
+}
