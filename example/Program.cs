@@ -154,6 +154,17 @@ public static class Program
 			{
 				Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));
 			}
+			// What the fields leave out: on or off, the turn, the animator's values and the fog.
+			if (c is Behaviour) Console.WriteLine("    enabled = " + ((Behaviour)c).enabled);
+			if (c is Transform) Console.WriteLine("    eulerAngles = " + ((Transform)c).eulerAngles);
+			if (c is Animator)
+			{
+				foreach (FieldInfo f in typeof(Animator).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+				{
+					Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));
+				}
+			}
+			if (c is Camera) Console.WriteLine("    RenderSettings.fog = " + RenderSettings.fog);
 		}
 	}
 
