@@ -154,6 +154,14 @@ public static class Program
 			{
 				Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));
 			}
+			foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			{
+				// Settable properties of the engine's own components (fillAmount, localEulerAngles, ...).
+				if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && p.DeclaringType.IsSubclassOf(typeof(Component)) && p.DeclaringType.Namespace != null && p.DeclaringType.Namespace.StartsWith("UnityEngine") && p.DeclaringType != typeof(Behaviour) && p.DeclaringType != typeof(MonoBehaviour))
+				{
+					Console.WriteLine("    " + p.Name + " = " + Format(p.GetValue(c)));
+				}
+			}
 		}
 	}
 

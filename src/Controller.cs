@@ -391,12 +391,12 @@ private void setHelathForAll()
 			// if target is in partent or child measure formtow tranform transform.InverseTransformVector(child_cordinator)
 			if (LockedObject.transform.parent != null) {
 				ElectricObjDistance = Vector3.Distance (transform.position, LockedObject.transform.parent.transform.InverseTransformVector (LockedObject.transform.position));
-				//lerp position to taget and aim to target object
-				transform.position = Vector3.Lerp (transform.position, LockedObject.transform.position, Time.deltaTime * 2f);
-				transform.LookAt (LockedObject.transform.position);				
 			} else {
 				ElectricObjDistance = Vector3.Distance (transform.position, LockedObject.transform.position);
 			}
+			//lerp position to taget and aim to target object
+			transform.position = Vector3.Lerp (transform.position, LockedObject.transform.position, Time.deltaTime * 2f);
+			transform.LookAt (LockedObject.transform.position);
 			//trigged electric effect
 			if (StarDistance > 80 && ElectricObjDistance < 25) {
 				measureDistance = false;
@@ -1255,6 +1255,7 @@ private void setHelathForAll()
 	//hide target when electriCAttackon a enemy
 	void HideTargetButton ()
 	{
+		activeElectricAttack = false;
 		if (GameObject.FindGameObjectsWithTag ("Target").Length > 0) {
 			
 			foreach (var i in GameObject.FindGameObjectsWithTag("Target")) {
@@ -1691,6 +1692,7 @@ private void setHelathForAll()
 	
 		Debug.Log("Got Alive");
 		IsDeath = false;
+		gameObject.tag = "Player";
 		setHealth (Health);
 
 		PlayerHealth.setHealth (getHealth (), Health);
@@ -1711,6 +1713,7 @@ private void setHelathForAll()
 		setHealth (Health);
 		PlayerHealth.setHealth (getHealth (), Health);
 		PlayerStats.CurrentHunger = PlayerStats.MaxHunger;
+		gameObject.tag = "PlayerPartner";
 		setPartnerOrPlayer (false);
 		
 	}

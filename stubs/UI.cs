@@ -79,7 +79,9 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
+		private float fill = 1f;
+		// Kept within 0..1, as Unity's Image does.
+		public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 	}
 	public class Text : Graphic { public string text = ""; }
 	public class Button : MonoBehaviour
