@@ -154,9 +154,16 @@ public static class Program
 			{
 				Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));
 			}
+			foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			{
+				// Settable properties of the engine's own components (fillAmount, localEulerAngles, ...).
+				if (p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0 && p.DeclaringType.IsSubclassOf(typeof(Component)) && p.DeclaringType.Namespace != null && p.DeclaringType.Namespace.StartsWith("UnityEngine") && p.DeclaringType != typeof(Behaviour) && p.DeclaringType != typeof(MonoBehaviour))
+				{
+					Console.WriteLine("    " + p.Name + " = " + Format(p.GetValue(c)));
+				}
+			}
 			// What the fields leave out: on or off, the turn, the animator's values and the fog.
 			if (c is Behaviour) Console.WriteLine("    enabled = " + ((Behaviour)c).enabled);
-			if (c is Transform) Console.WriteLine("    eulerAngles = " + ((Transform)c).eulerAngles);
 			if (c is Animator)
 			{
 				foreach (FieldInfo f in typeof(Animator).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
