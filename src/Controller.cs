@@ -291,10 +291,10 @@ public class Controller : Animal
 	//Save the unit and data
 	public void SaveData()
 	{
-		// A unit with no key gets one built from its name plus a random integer from 1 to 14,
-		// since the int upper bound is exclusive. For example, "Rex" becomes "Rex7". Two units
-		// with the same name can get the same key.
-		if(DataKey == null)
+		// A unit with no key (serialised as "") gets one built from its name plus a random
+		// integer from 1 to 14, since the int upper bound is exclusive. For example, "Rex" becomes
+		// "Rex7". Two units with the same name can get the same key.
+		if(string.IsNullOrEmpty(DataKey))
 		{
 			DataKey = name+Random.Range(1,15);
 		}

@@ -126,12 +126,14 @@ public class PlyerSaveData : MonoBehaviour
     }
     public void ActiveCubAsPartner()
     {
-        // The flags are saved immediately, so the promotion never repeats on a later load.
+        // The flags and the grown cub's record are saved at once, so the promotion never repeats
+        // and the new partner comes back on a later load.
         UserPrefs.hasCub = false;
         UserPrefs.isGrownCubUp = true;
         GameObject tempObj = (GameObject)Instantiate(Resources.Load("SharkGameAnimals/SharkMalePartner"), GameObject.FindWithTag("Player").transform.position + new Vector3(15, 0, -15), Quaternion.identity);
         tempObj.GetComponent<Controller>().Name = Constants.Lion_Names[Random.Range(0, Constants.Lion_Names.Length)];
         tempObj.gameObject.name = tempObj.GetComponent<Controller>().Name;
+        tempObj.GetComponent<Controller>().SaveData();
         UserPrefs.Save();
     }
     public void SaveRecord()
