@@ -14,6 +14,8 @@ public class DenScript : MonoBehaviour {
     public int FruitAmount;
     public int MeatAmount;
     public string RecordString;
+    // The HUD's storage panel, wired in the scene: FindWithTag would not find it once hidden.
+    public GameObject StoragePanel;
     public Hashtable DenRecord = new Hashtable();
     private GameObject temp;
     private int count;
@@ -68,19 +70,19 @@ public class DenScript : MonoBehaviour {
         if (OwnDen==true)
         {
             GameObject.FindWithTag("LevelManager").GetComponent<LevelManager>().DenStats.GetComponentInChildren<Text>().text = string.Empty + DenName + "\nOwned? : YES";
-            if (GameObject.FindWithTag("StoragePanel"))
+            if (StoragePanel)
             {
                 LoadData();
-                GameObject.FindWithTag("StoragePanel").SetActive(true);
-                GameObject.FindWithTag("StoragePanel").transform.FindChild("Fruit").transform.GetChild(0).GetComponent<Text>().text = FruitAmount.ToString();
-                GameObject.FindWithTag("StoragePanel").transform.FindChild("Meat").transform.GetChild(0).GetComponent<Text>().text = MeatAmount.ToString();
+                StoragePanel.SetActive(true);
+                StoragePanel.transform.FindChild("Fruit").transform.GetChild(0).GetComponent<Text>().text = FruitAmount.ToString();
+                StoragePanel.transform.FindChild("Meat").transform.GetChild(0).GetComponent<Text>().text = MeatAmount.ToString();
             }
             
          }
          else if(OwnDen == false)
          {
              GameObject.FindWithTag("LevelManager").GetComponent<LevelManager>().DenStats.GetComponentInChildren<Text>().text = string.Empty + DenName + "\nOwned? : NO";
-             GameObject.FindWithTag("StoragePanel").SetActive(false);
+             StoragePanel.SetActive(false);
          }
     }
 

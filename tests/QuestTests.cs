@@ -31,4 +31,39 @@ public class QuestTests
 		Assert.Equal(30, GameObject.FindWithTag("PopUp").GetComponent<PopUp>().Value);
 		Assert.Equal(30, UserPrefs.CurrentLevelXP);
 	}
+
+	[Fact]
+	public void TwoDenClaimsShowOnePopupAtATimeAndThePanelListsEveryQuest()
+	{
+		Play.NewGame();
+		Play.SwimTo(new Vector3(54, 20, 0));
+		Play.Click("Pee");
+		Play.Wait(3.1f);
+		Play.SwimTo(new Vector3(-54, 20, 0));
+		Play.Click("Pee");
+		Play.Wait(5f);
+		Assert.Equal(2, UserPrefs.Gems);
+		Assert.Single(GameObject.FindGameObjectsWithTag("PopUp"));
+		Play.Click("Close");
+		Play.Wait(4f);
+		Assert.Equal(60, GameObject.FindWithTag("PopUp").GetComponent<PopUp>().Value);
+		Assert.Equal(20 + 20 + 60 + 60 - Constants.LevelXp[0], UserPrefs.CurrentLevelXP);
+
+		Play.Click("Quest");
+		Transform list = Play.Find("List").transform;
+		Assert.Equal("Mark the Pride Rocks den", Row(list, 3, "Discription"));
+		Assert.Equal("0", Row(list, 3, "Data/Number"));
+		Assert.Equal("60 XP", Row(list, 3, "Data/Prize"));
+		Assert.True(list.GetChild(4).Find("Check").GetComponent<Image>().enabled);
+		Assert.False(list.GetChild(0).Find("Check").GetComponent<Image>().enabled);
+		Assert.Equal("Hunt 2 turtles", Row(list, 6, "Discription"));
+		Assert.Equal("2", Row(list, 6, "Data/Number"));
+		Assert.Equal("Eat a turtle", Row(list, 8, "Discription"));
+		Assert.Equal("9", Row(list, 8, "MissionNumber"));
+	}
+
+	static string Row(Transform list, int i, string path)
+	{
+		return list.GetChild(i).Find(path).GetComponent<Text>().text;
+	}
 }
