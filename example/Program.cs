@@ -150,6 +150,7 @@ public static class Program
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			Console.WriteLine("  " + c.GetType().Name);
+			if (c is UnityEngine.Behaviour) Console.WriteLine("    enabled = " + ((UnityEngine.Behaviour)c).enabled);
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));

@@ -16,9 +16,7 @@ public class ColorPicker : MonoBehaviour {
 
 	public void Start(){
 		
-		// Start uses the first object named "Shark" in the scene; the other members look up the
-		// Player's own "Shark" child, which may be a different object.
-		player_renderer = GameObject.Find("Shark").GetComponent<SkinnedMeshRenderer>();
+		player_renderer = GameObject.FindWithTag("Player").transform.FindChild("Shark").GetComponent<SkinnedMeshRenderer>();
 
 		// The two isFemale checks are exclusive, so exactly one block runs and sets material index
 		// 1 for female, 0 for male.
