@@ -150,6 +150,7 @@ public static class Program
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			Console.WriteLine("  " + c.GetType().Name);
+			if (c is UnityEngine.Behaviour) Console.WriteLine("    enabled = " + ((UnityEngine.Behaviour)c).enabled);
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));
@@ -163,7 +164,6 @@ public static class Program
 				}
 			}
 			// What the fields leave out: on or off, the turn, the animator's values and the fog.
-			if (c is Behaviour) Console.WriteLine("    enabled = " + ((Behaviour)c).enabled);
 			if (c is Animator)
 			{
 				foreach (FieldInfo f in typeof(Animator).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
