@@ -149,7 +149,7 @@ public static class Program
 		Console.WriteLine(go.name + " (tag " + go.tag + ", active " + go.activeSelf + ")");
 		foreach (Component c in go.GetComponents<Component>())
 		{
-			Console.WriteLine("  " + c.GetType().Name);
+			Console.WriteLine("  " + c.GetType().Name + (c is UnityEngine.Behaviour && !((UnityEngine.Behaviour)c).enabled ? " (disabled)" : ""));
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				Console.WriteLine("    " + f.Name + " = " + Format(f.GetValue(c)));

@@ -1695,6 +1695,7 @@ private void setHelathForAll()
 
 		PlayerHealth.setHealth (getHealth (), Health);
 		PlayerStats.CurrentHunger = PlayerStats.MaxHunger;
+		GetComponent<RotatePlayerUpDown> ().enabled = true;
 		// The roll applied by RotateOnDeath is undone.
 		transform.localEulerAngles = new Vector3 (transform.localEulerAngles.x, transform.localEulerAngles.y, 0);
 		PlayAnimation ("Wakeup");

@@ -139,6 +139,11 @@ public class PlayerStatsSystem : MonoBehaviour
             {
                 Instantiate(Resources.Load("UI/Revive"));
             }
+            else if (gameObject.tag == "Player")
+            {
+                gameObject.tag = "Untagged";
+                Local.setOtherLeader();
+            }
         }
     }
     #region setStatus
