@@ -50,7 +50,6 @@ namespace UnityEngine
 		public Material(Material source) { color = source.color; name = source.name; }
 	}
 	public class Sprite : Object { }
-	public class Texture : Object { }
 
 	public class Renderer : Component
 	{
@@ -91,9 +90,6 @@ namespace UnityEngine
 		public float baseOffset;
 		public float speed = 3.5f;
 		public float acceleration = 8f;
-		public float stoppingDistance;
-		public Vector3 destination;
-		public bool SetDestination(Vector3 target) { destination = target; return true; }
 	}
 	public class NavMeshObstacle : Behaviour { }
 

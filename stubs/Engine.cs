@@ -108,7 +108,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(c, args);
-				if (r is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)r, m.Name);
+				if (r is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)r);
 				return r;
 			}
 			catch (TargetInvocationException e)
@@ -458,9 +458,9 @@ namespace UnityEngine
 		}
 
 		// Coroutines: WaitForSeconds on scaled time; anything else waits one frame.
-		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { routine = routine, owner = mb, methodName = name };
+			Coroutine c = new Coroutine { routine = routine, owner = mb };
 			if (!mb.gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
@@ -500,10 +500,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, string name)
-		{
-			coroutines.RemoveAll(c => c.owner == mb && (name == null || c.methodName == name));
-		}
 
 		// Trigger pairs, as the physics step reports them: one entry per pair of objects.
 		internal static void UpdateTriggers(List<Collider[]> overlapping)

@@ -14,11 +14,9 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public Vector3 center;
 		internal Vector3 WorldCenter { get { return transform.position + center; } }
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 	}
 	public class CapsuleCollider : Collider { public float height = 2f; }
 	public class SphereCollider : Collider { }
-	public class BoxCollider : Collider { public Vector3 size = Vector3.one; }
 
 	public class CharacterController : Collider
 	{
@@ -43,7 +41,6 @@ namespace UnityEngine
 		{
 			if (!isKinematic) velocity = velocity + (mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / (mode == ForceMode.Impulse ? mass : 1f) : force * Time.fixedDeltaTime);
 		}
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 	}
 
 	public struct RaycastHit
@@ -96,7 +93,6 @@ namespace UnityEngine
 			}
 			return hitInfo.collider != null;
 		}
-		public static bool Linecast(Vector3 start, Vector3 end) { RaycastHit h; return Linecast(start, end, out h); }
 
 		// Runs after each fixed step: pairs of objects whose spheres overlap, one of them a trigger.
 		internal static void Triggers()

@@ -52,7 +52,6 @@ namespace UnityEngine
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return Vector3.Scale(Inv(lossyScale), Quaternion.Inverse(rotation) * (p - position)); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 		public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
 		public Vector3 InverseTransformVector(Vector3 v) { return Vector3.Scale(Inv(lossyScale), Quaternion.Inverse(rotation) * v); }
 
@@ -61,9 +60,6 @@ namespace UnityEngine
 		{
 			if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
 		}
-		public void Rotate(float x, float y, float z) { localRotation = localRot * Quaternion.Euler(x, y, z); }
-		public void Rotate(Vector3 e) { Rotate(e.x, e.y, e.z); }
-		public void Translate(Vector3 d) { position = position + rotation * d; }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -103,9 +99,6 @@ namespace UnityEngine
 			parentT.children.Remove(this);
 			parentT.children.Insert(Mathf.Clamp(index, 0, parentT.children.Count), this);
 		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 	}
 
 	// UI transform: a rect in its own space; anchored position is the local x and y.
@@ -117,7 +110,6 @@ namespace UnityEngine
 			get { return new Vector2(localPosition.x, localPosition.y); }
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
-		public Vector2 sizeDelta { get { return new Vector2(rect.width, rect.height); } set { rect.width = value.x; rect.height = value.y; } }
 	}
 
 	public static class RectTransformUtility

@@ -17,7 +17,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
 
 	// One call wired in the scene: a public method by name on the target object's components,
 	// with an optional argument.
@@ -58,13 +57,9 @@ namespace UnityEngine.Events
 	public class UnityEvent
 	{
 		public List<PersistentCall> calls = new List<PersistentCall>();
-		List<UnityAction> listeners = new List<UnityAction>();
-		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke()
 		{
 			foreach (PersistentCall c in calls.ToArray()) c.Invoke();
-			foreach (UnityAction a in listeners.ToArray()) a();
 		}
 	}
 }
