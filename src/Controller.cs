@@ -1916,8 +1916,8 @@ private void setHelathForAll()
 		_collisionSystem.ClanObject.gameObject.tag = "PlayerPartner";
 		_collisionSystem.ClanObject.GetComponent<PlayerStatsSystem> ().enabled = true;
 		_collisionSystem.ClanObject.GetComponent<PlayerStatsSystem> ().Awake ();
-		// The key is built from this unit's name plus a random integer from 1 to 14, then saved.
-		_collisionSystem.ClanObject.GetComponent<Controller> ().DataKey = gameObject.name+Random.Range(1,15);
+		// The key is built from the rejoined unit's new name plus a random integer from 1 to 14, then saved.
+		_collisionSystem.ClanObject.GetComponent<Controller> ().DataKey = name+Random.Range(1,15);
 		_collisionSystem.ClanObject.GetComponent<Controller> ().SaveData();
 		SingletonForScripts<UIReferenceManager>.Instance.HideButton("JoinClan");
 		

@@ -110,13 +110,13 @@ public class DenScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Increments the field without LoadData, then SaveData writes it over the shared UserPrefs
-    /// count.
+    /// Reloads the shared UserPrefs count first, as RemoveFruit does, then adds one and saves it.
     /// </summary>
     public void AddFruit()
     {
         if (OwnDen == true)
         {
+            LoadData();
             FruitAmount +=1;
             SaveData();
             DisplayStats();
@@ -153,6 +153,7 @@ public class DenScript : MonoBehaviour {
     {
         if (OwnDen == true)
         {
+            LoadData();
             MeatAmount += 1;
             SaveData();
             DisplayStats();

@@ -50,11 +50,17 @@ public class DenTests
 		Assert.Equal(1, Engine.FindAll("Fruit").Count);
 		Assert.Equal("1", Play.Find("Meat").transform.GetChild(0).GetComponent<Text>().text);
 
+		Play.Restart();
+		Play.Click("Storage");
+		Assert.Equal(2, UserPrefs.fruits);
+		Play.SwimTo(new Vector3(54, 20, 0));
+
+		Play.Click("Fruit");
 		Play.Click("Fruit");
 		Play.Click("Fruit");
 		Assert.Equal(0, UserPrefs.fruits);
-		Assert.Equal(2, Engine.FindAll("Fruit").Count);
-		Assert.Equal(Play.Leader.transform.position + new Vector3(0, 0, 1), Engine.FindAll("Fruit")[1].transform.position);
+		Assert.Equal(3, Engine.FindAll("Fruit").Count);
+		Assert.Equal(Play.Leader.transform.position + new Vector3(0, 0, 1), Engine.FindAll("Fruit")[2].transform.position);
 
 		Play.SwimTo(new Vector3(-54, 20, 0));
 		Assert.Equal("Big Rocks\nOwned? : NO", Text("DenText"));

@@ -50,6 +50,8 @@ public class PackTests
 		GameObject female = GameObject.FindWithTag("PlayerPartner");
 		Assert.Contains(female.name, Constants.Lion_Names);
 		Assert.Contains("|" + female.name + "|F|", UserPrefs.PlayerRecord["2"].ToString());
+		Assert.StartsWith(female.name, female.GetComponent<Controller>().DataKey);
+		Assert.Contains("|Fang|M|", UserPrefs.PlayerRecord["1"].ToString());
 		Play.Wait(0.1f);
 		Assert.True(Play.Find("Mate").activeSelf);
 
