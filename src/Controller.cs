@@ -1662,7 +1662,7 @@ private void setHelathForAll()
 		if (IsDeath) {
 			// Control passes to the first partner found, and this unit revives after 15 s.
 			if (GameObject.FindGameObjectWithTag ("PlayerPartner")) {
-				
+				isActive = false;
 				GameObject.FindGameObjectWithTag ("PlayerPartner").GetComponent<Controller> ().setPartnerOrPlayer (true);
 				
 				StartCoroutine (SetPlayerAlive ());

@@ -176,7 +176,15 @@ public class FightTests
 		Assert.Equal("Finn", Play.Leader.name);
 		Play.Wait(5f);
 		Assert.Null(GameObject.FindWithTag("PopUp"));
-		Play.Wait(10f);
+
+		GameObject finn = Play.Leader;
+		for (int i = 0; i < 10; i++) Play.Find("RivalShark").SendMessage("Attack");
+		Play.Wait(4.1f);
+		Play.Click("WatchVideo");
+		Assert.Equal(finn, Play.Leader);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Player"));
+		Assert.True(fang.GetComponent<Controller>().IsDeath);
+		Play.Wait(6f);
 		Assert.Equal("PlayerPartner", fang.tag);
 		Assert.False(fang.GetComponent<Controller>().isActive);
 		Assert.Equal(100, fang.GetComponent<Controller>().getHealth());
