@@ -41,7 +41,7 @@ public class Evolve : MonoBehaviour
         EvolveString = "Gems : \t\nLevel : \t\nXp : \t\nHealth : \t\nAttack : \t\nSpeed : \t\nEnergy : \t";
         // Stat bonuses are offset by 4, matching the base value. For example, at CurrentLevel 0
         // with dexterity 6 the damage is PlayerMakeDamage * 3.
-        EvolveValueString = UserPrefs.Gems + "\n" + (UserPrefs.CurrentLevel + 1) + "\n" + UserPrefs.CurrentLevelXP + "\n" + Constants.IncresePlayerHealthBy[UserPrefs.CurrentLevel] + "\n" + (Constants.PlayerMakeDamage * ((UserPrefs.CurrentLevel + 1) + (UserPrefs.dexterity-4))) + "\n" + (Constants.PlayerRunSpeed * ((UserPrefs.CurrentLevel + 1) + (UserPrefs.Agility-4))) + "\n" + ((Constants.StaminaDescreaseLevel[UserPrefs.CurrentLevel] * 100) + (UserPrefs.vitality-4));
+        EvolveValueString = UserPrefs.Gems + "\n" + (UserPrefs.CurrentLevel + 1) + "\n" + UserPrefs.CurrentLevelXP + "\n" + Constants.IncresePlayerHealthBy[UserPrefs.CurrentLevel] + "\n" + (Constants.PlayerMakeDamage * ((UserPrefs.CurrentLevel + 1) + (UserPrefs.dexterity-4))) + "\n" + (Constants.PlayerRunSpeed * ((UserPrefs.CurrentLevel + 1) + (UserPrefs.Agility-4))) + "\n" + ((int)(Constants.StaminaDescreaseLevel[UserPrefs.CurrentLevel] * 100) + (UserPrefs.vitality-4));
         EvolveText.text = EvolveString;
         EvolveValue.text = EvolveValueString;
     }

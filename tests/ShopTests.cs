@@ -13,13 +13,14 @@ public class ShopTests
 	{
 		Play.NewGame();
 		UserPrefs.Gems = 3;
+		UserPrefs.CurrentLevel = 2;
 		Play.Click("EvolveButton");
 		Play.Click("VitalityPlus");
 		Assert.Equal(5, UserPrefs.vitality);
 		Assert.Equal(2, UserPrefs.Gems);
 		Assert.Equal(1f / 15, Play.Find("VitalityBar").GetComponent<Image>().fillAmount, 4);
 		Assert.Equal("1", Text("VitalityCost"));
-		Assert.Equal("2\n1\n0\n10\n10\n10\n51", Text("Values"));
+		Assert.Equal("2\n3\n0\n14\n30\n30\n61", Text("Values"));
 
 		Play.Restart();
 		Assert.Equal(5, UserPrefs.vitality);
