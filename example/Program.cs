@@ -76,8 +76,10 @@ public static class Program
 			Input.SetTouches(touches);
 			break;
 		case "click":
-			Find(w, 1, w.Length, out next).GetComponent<Button>().onClick.Invoke();
-			Engine.Step(0.02f);
+			if (!Engine.Click(Find(w, 1, w.Length, out next)))
+			{
+				Console.WriteLine("not clickable: " + string.Join(" ", w, 1, w.Length - 1));
+			}
 			break;
 		case "send":
 			GameObject target = Find(w, 1, w.Length - 1, out next);

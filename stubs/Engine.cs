@@ -47,6 +47,19 @@ namespace UnityEngine
 			for (int i = 0; i < frames; i++) Frame();
 		}
 
+		// A player's click: only on a button active in the hierarchy with no non-interactable
+		// CanvasGroup above it; then one frame runs. False when refused.
+		public static bool Click(GameObject go)
+		{
+			bool clickable = go.activeInHierarchy;
+			for (Transform t = go.transform; t != null; t = t.parent)
+			{
+				if (t.GetComponent<CanvasGroup>() != null && !t.GetComponent<CanvasGroup>().interactable) clickable = false;
+			}
+			if (clickable) { go.GetComponent<UI.Button>().onClick.Invoke(); Step(FrameTime); }
+			return clickable;
+		}
+
 		public static List<GameObject> FindAll(string name)
 		{
 			List<GameObject> r = new List<GameObject>();

@@ -7,7 +7,7 @@ public class DenTests
 	static string Text(string name) { return Play.Find(name).GetComponent<Text>().text; }
 
 	[Fact]
-	public void PeeInADenClaimsItAndOutsideOnlyMarks()
+	public void PeeInADenClaimsItAndMarkingAgainGivesXp()
 	{
 		Play.NewGame();
 		Play.SwimTo(new Vector3(54, 20, 0));
@@ -29,6 +29,8 @@ public class DenTests
 
 		Play.Restart();
 		Assert.True(Play.Find("DenArea1").GetComponent<DenScript>().OwnDen);
+		Assert.False(Play.Find("Pee").activeInHierarchy);
+		Play.SwimTo(new Vector3(54, 20, 0));
 		Play.Click("Pee");
 		Play.Wait(3.1f);
 		Assert.Equal(1, UserPrefs.CurrentLevel);

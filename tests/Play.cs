@@ -3,6 +3,7 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
+using Xunit;
 
 // Plays the example's scene in a save folder of its own, as the host and a player do.
 public static class Play
@@ -43,8 +44,7 @@ public static class Play
 
 	public static void Click(string name)
 	{
-		Find(name).GetComponent<Button>().onClick.Invoke();
-		Engine.Step(0.02f);
+		Assert.True(Engine.Click(Find(name)), "not clickable: " + name);
 	}
 
 	public static void Press(string button) { CrossPlatformInputManager.SetButtonDown(button); }
