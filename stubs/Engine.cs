@@ -54,7 +54,8 @@ namespace UnityEngine
 			bool clickable = go.activeInHierarchy;
 			for (Transform t = go.transform; t != null; t = t.parent)
 			{
-				if (t.GetComponent<CanvasGroup>() != null && !t.GetComponent<CanvasGroup>().interactable) clickable = false;
+				CanvasGroup group = t.GetComponent<CanvasGroup>();
+				if (group != null && !group.interactable) clickable = false;
 			}
 			if (clickable) { go.GetComponent<UI.Button>().onClick.Invoke(); Step(FrameTime); }
 			return clickable;
