@@ -20,9 +20,8 @@ public class ActiveObjectInRange : MonoBehaviour {
 				if(!other.gameObject.GetComponent<BehaviorTree>().enabled){
 					// The agent is enabled before the tree runs, so the tree starts with a working
 					// NavMeshAgent.
-					other.gameObject.GetComponent <NavMeshAgent>().enabled = true;
-
 					if (other.gameObject.GetComponent <NavMeshAgent>()) {
+						other.gameObject.GetComponent <NavMeshAgent>().enabled = true;
 						other.gameObject.GetComponent <BehaviorTree>().enabled = true;
 					}
 

@@ -84,7 +84,7 @@ public class LevelMap : MonoBehaviour
             {
                 OctopusArea = Spawner.transform;
             }
-            else if (Spawner.name == "SeaHorseAreaa")
+            else if (Spawner.name == "SeaHorseArea")
             {
                 SeaHorseArea = Spawner.transform;
             }

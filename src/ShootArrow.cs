@@ -31,7 +31,9 @@ public class ShootArrow : MonoBehaviour
     {
         tempArrow = (GameObject)Instantiate(Arrow, Arrow.transform.position, Arrow.transform.rotation);
         ShootStart();
-        // The copy lasts 1.8 s. A second call within that window loses the first copy's reference.
+        // Each copy lasts 1.8 s; the held arrow shows again 1.8 s after the last one.
+        Destroy(tempArrow, 1.8f);
+        CancelInvoke("DestroyArrow");
         Invoke("DestroyArrow", 1.8f);
     }
     private void DestroyArrow()

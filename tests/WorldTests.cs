@@ -42,6 +42,7 @@ public class WorldTests
 		Assert.Equal((p.z + 1250) / 2.5f, Blip("PlayerBlip").localPosition.y, 1);
 		Assert.Equal(0f, Mathf.DeltaAngle(-Play.Leader.transform.eulerAngles.y, Blip("Heading").localEulerAngles.z), 1);
 		Assert.Equal(512f, Blip("TurtleBlip").localPosition.y, 2);
+		Assert.Equal(560f, Blip("SeaHorseBlip").localPosition.y, 2);
 		Assert.Equal(524f, Blip("DenBlip1").localPosition.x, 2);
 		Assert.Equal((p.z + 1250) / 2500, Play.Find("MapPanel").GetComponent<ScrollRect>().verticalNormalizedPosition, 3);
 	}
@@ -110,6 +111,13 @@ public class WorldTests
 		Assert.True(turtle.GetComponent<BehaviorTree>().enabled && agent.enabled && turtle.GetComponent<Animator>().enabled);
 		Assert.True(agent.baseOffset > offset);
 		Assert.True(glow.enabled);
+
+		// An enemy with no agent still wakes its animator.
+		UnityEngine.Object.Destroy(agent);
+		Play.SwimTo(new Vector3(0, 20, 300));
+		Play.Wait(1f);
+		Play.SwimTo(new Vector3(0, 20, 0));
+		Assert.True(turtle.GetComponent<Animator>().enabled);
 	}
 
 	[Fact]
@@ -137,6 +145,16 @@ public class WorldTests
 		Assert.False(arrow.activeSelf);
 		Assert.Equal(arrow.transform.position, GameObject.Find("Arrow(Clone)").transform.position);
 		Play.Wait(1.8f);
+		Assert.True(arrow.activeSelf);
+		Assert.Null(GameObject.Find("Arrow(Clone)"));
+
+		Play.Find("Hunter").SendMessage("InitArrow");
+		Play.Wait(1f);
+		Play.Find("Hunter").SendMessage("InitArrow");
+		Play.Wait(1f);
+		Assert.False(arrow.activeSelf);
+		Assert.Single(Engine.FindAll("Arrow(Clone)"));
+		Play.Wait(1f);
 		Assert.True(arrow.activeSelf);
 		Assert.Null(GameObject.Find("Arrow(Clone)"));
 	}
