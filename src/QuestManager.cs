@@ -281,14 +281,13 @@ public class QuestManager : SingletonForScripts<QuestManager>
                 {
                     UserPrefs.Gems = UserPrefs.Gems + 1;
                     KS.isQuestCompleted = true;
-                    // SaveString replaces KillObjects during this foreach. Enumeration continues
-                    // over the previous list, and later changes land on objects that are no longer
-                    // stored.
-                    SaveString();
                     StartCoroutine(GetQuestCompletePrize(KS.Prize));
                 }
             }
         }
+        // Saved once after the loop, since SaveString replaces KillObjects: every matching
+        // quest's count is kept.
+        SaveString();
     }
     /// <summary>
     /// Same rules as KillQuestCheck, but completing an eat quest gives 2 gems instead of 1.
@@ -304,12 +303,12 @@ public class QuestManager : SingletonForScripts<QuestManager>
                 {
                     UserPrefs.Gems = UserPrefs.Gems + 2;
                     Es.isQuestCompleted = true;
-                    SaveString();
                     StartCoroutine(GetQuestCompletePrize(Es.Prize));
                 }
 
             }
         }
+        SaveString();
     }
     /// <summary>
     /// Unlike the kill and eat checks, this stops at the first quest it completes. Matching quests

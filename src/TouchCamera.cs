@@ -98,6 +98,8 @@ public class TouchCamera : MonoBehaviour {
 							}
 						}
 					}
+					// The next frame measures from here, so a finger held still stops turning.
+					oldTouchPositions[0] = newTouch;
 				}
 			}
 			else if(Input.touchCount > 1)

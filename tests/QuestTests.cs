@@ -10,7 +10,9 @@ public class QuestTests
 		Play.NewGame();
 		QuestManager.Instance.KillQuestCheck("Turtle");
 		Assert.Equal(0, UserPrefs.Gems);
+		Play.Restart();
 		QuestManager.Instance.KillQuestCheck("Turtle");
+		Assert.Equal(1, UserPrefs.Gems);
 		QuestManager.Instance.KillQuestCheck("Turtle");
 		Assert.Equal(1, UserPrefs.Gems);
 		string saved = UserPrefs.QuestData;
@@ -18,6 +20,14 @@ public class QuestTests
 		Play.Restart();
 		Assert.Equal(saved, UserPrefs.QuestData);
 		Assert.True(QuestManager.Instance.KillObjects[0].isQuestCompleted);
+
+		// Two quests on one animal: the first completing does not lose the second's count.
+		UserPrefs.QuestData = "+kill,1,Turtle,False,50,Hunt a turtle|kill,2,Turtle,False,50,Hunt 2 turtles|";
+		UserPrefs.Save();
+		Play.Restart();
+		QuestManager.Instance.KillQuestCheck("Turtle");
+		QuestManager.Instance.KillQuestCheck("Turtle");
+		Assert.Equal(3, UserPrefs.Gems);
 	}
 
 	[Fact]

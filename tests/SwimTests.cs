@@ -62,6 +62,8 @@ public class SwimTests
 		Play.Wait(0.02f);
 		Assert.Equal(1f, Follow.RotationY, 2);
 		Assert.Equal(4f, Follow.height, 2);
+		Play.Wait(0.1f);
+		Assert.Equal(1f, Follow.RotationY, 2);
 		Input.SetTouches(new Vector2(600, 700));
 		Play.Wait(0.1f);
 		Assert.Equal(1f, Follow.height);
