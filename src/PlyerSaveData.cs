@@ -95,13 +95,13 @@ public class PlyerSaveData : MonoBehaviour
         Debug.Log("Start position is : " + StartPosition);
         count = PlayerRecord.Count;
         RecordString = ID + "|" + Name + "|" + Gender + "|" + StartPosition.ToString() + "|" + tintColor;
-        // Keys are assumed contiguous from "1" to Count. Because matching uses Contains on the ID
-        // field, an ID that contains another ID also matches.
+        // Keys are assumed contiguous from "1" to Count. The ID field must equal the ID, so "Finn1"
+        // does not take the record of "Finn12".
         for (int i = 0; i < count; i++)
         {
             if (PlayerRecord[string.Empty + (i + 1)] != null)
             {
-                if (PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[0].Contains(ID))
+                if (PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[0] == ID)
                 {
                     Debug.Log("This id is there : " + ID);
                     PlayerRecord[string.Empty + (i + 1)] = RecordString;

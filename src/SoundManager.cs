@@ -399,7 +399,7 @@ public class SoundManager : SingletonForScripts<SoundManager>
         if (!UserPrefs.isMusic)
         {
             BackgroundSoundSource.mute = false;
-            AllOtherEffectOn_Off(false);
+            AllOtherEffectOn_Off(UserPrefs.isSound);
         }
 
 

@@ -119,6 +119,12 @@ public class ShopTests
 		Play.Click("MusicOn");
 		Assert.False(Audio("RainSound").mute || Audio("BackgroundSound").mute);
 		Assert.False(UserPrefs.isSound || UserPrefs.isMusic);
+
+		Play.Click("SoundOff");
+		SoundManager.Instance.StopMusicAndSound();
+		SoundManager.Instance.PlayMusicAndSound();
+		Assert.True(Audio("RainSound").mute);
+		Assert.False(Audio("BackgroundSound").mute);
 	}
 
 	[Fact]

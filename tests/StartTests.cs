@@ -26,7 +26,9 @@ public class StartTests
 	public void ContinueBringsBackLeaderPartnerAndCub()
 	{
 		Play.NewGame();
-		GameObject.FindWithTag("LevelManager").GetComponent<PlyerSaveData>().SaveUnit("Finn3", "Finn", "F", new Vector3(5, 20, 5), "FF0000");
+		PlyerSaveData save = GameObject.FindWithTag("LevelManager").GetComponent<PlyerSaveData>();
+		save.SaveUnit("Finn13", "Finn", "F", new Vector3(5, 20, 5), "FF0000");
+		save.SaveUnit("Finn1", "Finn", "M", new Vector3(9, 20, 9), "FFFFFF");
 		Play.Leader.GetComponent<Controller>().transform.position = new Vector3(1, 20, 2);
 		Play.Shark.SaveData();
 		UserPrefs.hasCub = true;
@@ -40,6 +42,7 @@ public class StartTests
 		Assert.True(partner.GetComponent<Controller>().isFemale);
 		Assert.Equal(new Vector3(5, 20, 5), partner.transform.position);
 		Assert.Equal("FF0000", partner.transform.Find("Shark").GetComponent<SkinnedMeshRenderer>().material.color.ToHexStringRGB());
+		Assert.Equal(2, GameObject.FindGameObjectsWithTag("PlayerPartner").Length);
 		Assert.Equal(GameObject.Find("Cub Area").transform.position, Play.Find("Cub(Clone)").transform.position);
 	}
 }
