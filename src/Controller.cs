@@ -330,7 +330,7 @@ public class Controller : Animal
 		foreach (var destoryObject in FindObjectsOfType<Controller>()) {
 			if(destoryObject.PartnerAI.enabled){
 				//set variable value to player and target for leader follow
-			  destoryObject.PartnerAI.SetVariableValue("Self", this.gameObject);
+			  destoryObject.PartnerAI.SetVariableValue("Self", destoryObject.gameObject);
 			  destoryObject.PartnerAI.SetVariableValue("MainPlayer", GameObject.FindWithTag("Player"));
 			  destoryObject.PlayerRigidbody = destoryObject.GetComponent<Rigidbody>();
 			  destoryObject._collisionSystem = destoryObject.GetComponent<PlayerCollisionSystem>();
@@ -388,9 +388,9 @@ private void setHelathForAll()
 		}
 		// if electrix attack and new target 
 		if (isElectricAttack && measureDistance) {
-			// if target is in partent or child measure formtow tranform transform.InverseTransformVector(child_cordinator)
+			// a target in a parent or not is measured at its world position
 			if (LockedObject.transform.parent != null) {
-				ElectricObjDistance = Vector3.Distance (transform.position, LockedObject.transform.parent.transform.InverseTransformVector (LockedObject.transform.position));
+				ElectricObjDistance = Vector3.Distance (transform.position, LockedObject.transform.position);
 			} else {
 				ElectricObjDistance = Vector3.Distance (transform.position, LockedObject.transform.position);
 			}
@@ -579,6 +579,7 @@ private void setHelathForAll()
 	}
 	//Hiding blood splash after being attacked
 	void ResetHit(){
+		IsHit = false;
 		SingletonForScripts<UIReferenceManager>.Instance.HideButton("BloodSplash");
 	}
 	//Reset attack trigger
@@ -1289,9 +1290,9 @@ private void setHelathForAll()
 		//find location of target by convert local position to world coordinate
 		Vector3 LockedObjectPosition;
 		if (LockedObject.transform.parent != null) {
-			// A parented target is measured in its parent's space, the same way FixedUpdate
+			// A parented target is measured at its world position, the same way FixedUpdate
 			// measures it.
-			LockedObjectPosition = LockedObject.transform.parent.transform.InverseTransformVector (target.position);
+			LockedObjectPosition = target.position;
 		} else {
 			LockedObjectPosition = target.position;
 		}

@@ -21,13 +21,12 @@ public class PowerAttackTarget : MonoBehaviour {
 	{
 		TargetMarkImage = GetComponent<Image>();
 
-		// With a parent, the child's world position is first run through the parent's
-		// InverseTransformVector, which applies rotation and scale but not translation.
+		// With a parent or without, the child's world position is placed on screen.
 		if (Target.transform.parent != null) // check if parent exist
 		{
 			// FindChild returns null when no child is named inSidePlacement, and the .transform
 			// access then throws.
-			Tposition = Camera.main.WorldToScreenPoint(Target.transform.parent.transform.InverseTransformVector(Target.transform.FindChild(inSidePlacement).transform.position));
+			Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
 		}
 		else
 		{
@@ -42,7 +41,7 @@ public class PowerAttackTarget : MonoBehaviour {
 		{
 			if (Target.transform.parent != null) // check if parent exist
 			{
-				Tposition = Camera.main.WorldToScreenPoint(Target.transform.parent.transform.InverseTransformVector(Target.transform.FindChild(inSidePlacement).transform.position));
+				Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
 			}
 			else
 			{

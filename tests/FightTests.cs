@@ -21,6 +21,15 @@ public class FightTests
 		Play.Restart();
 	}
 
+	// The animal under a parent turned a quarter round about it, as a herd object may hold it.
+	static void UnderTurnedParent(GameObject animal)
+	{
+		GameObject herd = new GameObject("Herd");
+		herd.transform.position = animal.transform.position;
+		herd.transform.rotation = Quaternion.Euler(0, 90, 0);
+		animal.transform.parent = herd.transform;
+	}
+
 	static void Choose(GameObject enemy)
 	{
 		foreach (GameObject t in GameObject.FindGameObjectsWithTag("Target"))
@@ -90,6 +99,8 @@ public class FightTests
 		Assert.Equal(1, UserPrefs.PowerAttack);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Target"));
 
+		// The markers still sit on the turtle's points on screen.
+		UnderTurnedParent(Turtle.gameObject);
 		Play.SwimTo(new Vector3(0, 20, 28));
 		Play.Click("PowerAttack");
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Target").Length);
@@ -98,6 +109,9 @@ public class FightTests
 		Assert.False(Play.Find("Controlls").activeSelf);
 		Play.Wait(0.3f);
 		Assert.Equal(0.01f, Time.timeScale);
+		PowerAttackTarget marker = GameObject.FindWithTag("Target").GetComponent<PowerAttackTarget>();
+		Vector3 point = Camera.main.WorldToScreenPoint(Turtle.transform.Find(marker.inSidePlacement).position);
+		Assert.True(Vector3.Distance(point, marker.TargetMarkImage.rectTransform.position) < 2);
 
 		Play.Click("PowerAttackTarget(Clone)");
 		Assert.Equal(0, Turtle.getHealthPack());
@@ -122,6 +136,7 @@ public class FightTests
 		Play.Click("ElectricAttack");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Target"));
 
+		UnderTurnedParent(Turtle.gameObject);
 		Play.Click("ElectricAttack");
 		Choose(Turtle.gameObject);
 		Assert.Equal(1, UserPrefs.ElectricAttack);
@@ -188,5 +203,25 @@ public class FightTests
 		Assert.Equal("PlayerPartner", fang.tag);
 		Assert.False(fang.GetComponent<Controller>().isActive);
 		Assert.Equal(100, fang.GetComponent<Controller>().getHealth());
+	}
+
+	[Fact]
+	public void ALeaderBackAsPartnerLeavesEachPartnersTreeOnItself()
+	{
+		Play.NewGame();
+		PlyerSaveData save = GameObject.FindWithTag("LevelManager").GetComponent<PlyerSaveData>();
+		save.SaveUnit("Finn3", "Finn", "F", new Vector3(5, 20, 5), "FF0000");
+		save.SaveUnit("Tide4", "Tide", "M", new Vector3(-5, 20, 5), "FFFFFF");
+		Play.Restart();
+		GameObject fang = Play.Leader;
+		for (int i = 0; i < 10; i++) Play.Find("RivalShark").SendMessage("Attack");
+		Play.Wait(15.1f);
+		Assert.Equal("PlayerPartner", fang.tag);
+		GameObject[] partners = GameObject.FindGameObjectsWithTag("PlayerPartner");
+		Assert.Equal(2, partners.Length);
+		foreach (GameObject partner in partners)
+		{
+			Assert.Same(partner, partner.GetComponent<Controller>().PartnerAI.GetVariable("Self"));
+		}
 	}
 }
