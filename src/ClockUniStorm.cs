@@ -120,16 +120,15 @@ public class ClockUniStorm : MonoBehaviour {
 			
 		if (use12hourclock)
 		{
-			// Hour 12 falls under the AM branch here; hours 13 and above lose 12, so 15 shows as 3
-			// PM.
-			if(uniStormSystem.hourCounter <= 12)
+			// Hours 0 to 11 are AM and 12 to 23 PM; 0 and 12 show as 12, so 15 shows as 3 PM.
+			if(uniStormSystem.hourCounter < 12)
 			{
-				ClockText.text = "Current Time:" + uniStormSystem.hourCounter.ToString() + ":" + uniStormSystem.minuteCounter.ToString("00") + " AM";
+				ClockText.text = "Current Time:" + (uniStormSystem.hourCounter == 0 ? 12 : uniStormSystem.hourCounter).ToString() + ":" + uniStormSystem.minuteCounter.ToString("00") + " AM";
 			}
 				
-			if(uniStormSystem.hourCounter >= 13)
+			if(uniStormSystem.hourCounter >= 12)
 			{
-				ClockText.text = "Current Time:" + (uniStormSystem.hourCounter-12).ToString() + ":" + uniStormSystem.minuteCounter.ToString("00") + " PM";
+				ClockText.text = "Current Time:" + (uniStormSystem.hourCounter == 12 ? 12 : uniStormSystem.hourCounter-12).ToString() + ":" + uniStormSystem.minuteCounter.ToString("00") + " PM";
 			}
 		}
 
