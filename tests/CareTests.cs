@@ -128,11 +128,7 @@ public class CareTests
 	[Fact]
 	public void HungerUntagsAPartnerAndALeaderWithPartnersHandsTheLeadOn()
 	{
-		Play.NewGame();
-		PlyerSaveData save = GameObject.FindWithTag("LevelManager").GetComponent<PlyerSaveData>();
-		save.SaveUnit("Finn3", "Finn", "M", new Vector3(5, 20, 5), "FF0000");
-		save.SaveUnit("Tide4", "Tide", "F", new Vector3(-5, 20, 5), "FF0000");
-		Play.Restart();
+		Play.NewGameWithTwoPartners();
 		GameObject fang = Play.Leader;
 		Stats(Play.Find("Finn")).CurrentHunger = 0;
 		Play.Wait(0.1f);

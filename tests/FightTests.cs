@@ -208,11 +208,7 @@ public class FightTests
 	[Fact]
 	public void ALeaderBackAsPartnerLeavesEachPartnersTreeOnItself()
 	{
-		Play.NewGame();
-		PlyerSaveData save = GameObject.FindWithTag("LevelManager").GetComponent<PlyerSaveData>();
-		save.SaveUnit("Finn3", "Finn", "F", new Vector3(5, 20, 5), "FF0000");
-		save.SaveUnit("Tide4", "Tide", "M", new Vector3(-5, 20, 5), "FFFFFF");
-		Play.Restart();
+		Play.NewGameWithTwoPartners();
 		GameObject fang = Play.Leader;
 		for (int i = 0; i < 10; i++) Play.Find("RivalShark").SendMessage("Attack");
 		Play.Wait(15.1f);

@@ -16,6 +16,16 @@ public static class Play
 		Restart();
 	}
 
+	// A new game saved with two partners, Finn (male) and Tide (female), then started again.
+	public static void NewGameWithTwoPartners()
+	{
+		NewGame();
+		PlyerSaveData save = GameObject.FindWithTag("LevelManager").GetComponent<PlyerSaveData>();
+		save.SaveUnit("Finn3", "Finn", "M", new Vector3(5, 20, 5), "FF0000");
+		save.SaveUnit("Tide4", "Tide", "F", new Vector3(-5, 20, 5), "FF0000");
+		Restart();
+	}
+
 	// Quits and starts the game again on the same save.
 	public static void Restart()
 	{
