@@ -74,17 +74,17 @@ public class ActiveObjectInRange : MonoBehaviour {
 
 	private void DisableAllParticlesAtStart(){
 
-		ParticleSystem[] a = FindObjectsOfType<ParticleSystem> ();
-		Light[] Lt = FindObjectsOfType<Light> ();
+		ParticleSystem[] particleSystems = FindObjectsOfType<ParticleSystem> ();
+		Light[] lights = FindObjectsOfType<Light> ();
 
-		foreach (Light light in Lt) 
+		foreach (Light light in lights) 
 		{
 			light.enabled = false;		
 		}
 		
-		foreach (ParticleSystem b in a) 
+		foreach (ParticleSystem particle in particleSystems) 
 		{
-			b.Stop();
+			particle.Stop();
 		}
 
 	}
@@ -94,13 +94,13 @@ public class ActiveObjectInRange : MonoBehaviour {
 	/// the reverse.
 	/// </summary>
 	private void EnableParticleSystem(Collider collide, bool stop){
-		ParticleSystem[] p = collide.GetComponentsInChildren <ParticleSystem>();
-		Light L = collide.GetComponentInChildren <Light>();
-		if (L)
+		ParticleSystem[] particleSystems = collide.GetComponentsInChildren <ParticleSystem>();
+		Light light = collide.GetComponentInChildren <Light>();
+		if (light)
 		{
-			L.enabled = !stop;
+			light.enabled = !stop;
 		}
-		foreach (ParticleSystem particle in p)
+		foreach (ParticleSystem particle in particleSystems)
 		{
 			if(stop)
 				

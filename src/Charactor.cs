@@ -296,11 +296,11 @@ public class Charactor : Animal
     {
         if (GameObject.Find(gameObject.name.Replace("(Clone)", string.Empty) + "Area"))
         {
-            GameObject ani = Instantiate(Resources.Load("SharkGameAnimals/" + gameObject.name.Replace("(Clone)", string.Empty))
+            GameObject animal = Instantiate(Resources.Load("SharkGameAnimals/" + gameObject.name.Replace("(Clone)", string.Empty))
                               , GameObject.Find(gameObject.name.Replace("(Clone)", string.Empty) + "Area").transform.position + new Vector3(UnityEngine.Random.Range(-20, 20), 0, UnityEngine.Random.Range(-40, 40)), Quaternion.identity) as GameObject;
             // Stripping "(Clone)" keeps the name matching for the next respawn and for quest
             // checks by name.
-            ani.gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
+            animal.name = gameObject.name.Replace("(Clone)", string.Empty);
         }
     }
 

@@ -318,29 +318,29 @@ public class Controller : Animal
 		// "(1.5, 2, -3)" becomes 1.5, 2 and -3. It needs exactly that wrapping and at least three
 		// parts. float.Parse uses the current culture, so a comma decimal separator breaks the
 		// split.
-		string[] temp = rString.Substring(1,rString.Length-2).Split(',');
-		float x = float.Parse(temp[0]);
-		float y = float.Parse(temp[1]);
-		float z = float.Parse(temp[2]);
+		string[] parts = rString.Substring(1,rString.Length-2).Split(',');
+		float x = float.Parse(parts[0]);
+		float y = float.Parse(parts[1]);
+		float z = float.Parse(parts[2]);
 		Vector3 rValue = new Vector3(x,y,z);
 		return rValue;
 	}
 	public void StartCallWhenPlayerChange(){
 		//for pack
-		foreach (var destoryObject in FindObjectsOfType<Controller>()) {
-			if(destoryObject.PartnerAI.enabled){
+		foreach (var unit in FindObjectsOfType<Controller>()) {
+			if(unit.PartnerAI.enabled){
 				//set variable value to player and target for leader follow
-			  destoryObject.PartnerAI.SetVariableValue("Self", destoryObject.gameObject);
-			  destoryObject.PartnerAI.SetVariableValue("MainPlayer", GameObject.FindWithTag("Player"));
-			  destoryObject.PlayerRigidbody = destoryObject.GetComponent<Rigidbody>();
-			  destoryObject._collisionSystem = destoryObject.GetComponent<PlayerCollisionSystem>();
+			  unit.PartnerAI.SetVariableValue("Self", unit.gameObject);
+			  unit.PartnerAI.SetVariableValue("MainPlayer", GameObject.FindWithTag("Player"));
+			  unit.PlayerRigidbody = unit.GetComponent<Rigidbody>();
+			  unit._collisionSystem = unit.GetComponent<PlayerCollisionSystem>();
 			}
 		}
 
 		//for enemy
-		foreach (var AiTree in GameObject.FindGameObjectsWithTag("Enemy")) {
+		foreach (var enemy in GameObject.FindGameObjectsWithTag("Enemy")) {
 			// Every object tagged "Enemy" must carry a BehaviorTree, or this throws.
-			AiTree.GetComponent<BehaviorTree>().SetVariableValue("PlayerTarget", GameObject.FindWithTag("Player"));
+			enemy.GetComponent<BehaviorTree>().SetVariableValue("PlayerTarget", GameObject.FindWithTag("Player"));
 		}
 		
 	}
@@ -1259,9 +1259,9 @@ private void setHelathForAll()
 		activeElectricAttack = false;
 		if (GameObject.FindGameObjectsWithTag ("Target").Length > 0) {
 			
-			foreach (var i in GameObject.FindGameObjectsWithTag("Target")) {
+			foreach (var target in GameObject.FindGameObjectsWithTag("Target")) {
 				
-				Destroy (i.gameObject);
+				Destroy (target);
 			}
 		}
 		SingletonForScripts<UIReferenceManager>.Instance.ChnageSpriteTo("ElectricAttack","electric-attack-up");
@@ -1891,14 +1891,14 @@ private void setHelathForAll()
 		return null;
 	}
 	// Placing power attack target points on enemy body
-	void placePointonBody (GameObject hud, GameObject c, string value)
+	void placePointonBody (GameObject hud, GameObject enemy, string value)
 	{
 		GameObject Target = (GameObject)Instantiate (Resources.Load ("UIPrefabs/PowerAttackTarget"));
 		Target.transform.parent = hud.transform;
 		Target.transform.localScale = new Vector3 (1, 1, 1);
 		Target.GetComponent<PowerAttackTarget> ().inSidePlacement = value;
-		Target.GetComponent<PowerAttackTarget> ().Target = c.gameObject;
-		LockedObject = c.gameObject;
+		Target.GetComponent<PowerAttackTarget> ().Target = enemy;
+		LockedObject = enemy;
 		
 	}
 	

@@ -17,7 +17,7 @@ public class DenScript : MonoBehaviour {
     // The HUD's storage panel, wired in the scene: FindWithTag would not find it once hidden.
     public GameObject StoragePanel;
     public Hashtable DenRecord = new Hashtable();
-    private GameObject temp;
+    private GameObject droppedItem;
     private int count;
     
     public void Call_At_Start()
@@ -48,10 +48,10 @@ public class DenScript : MonoBehaviour {
     }
     private void setDenValues(string value)
     {
-        string[] temp = value.Split('|');
-        DenName = temp[0];
+        string[] fields = value.Split('|');
+        DenName = fields[0];
         // bool.Parse reads back the "True" or "False" that DenSave concatenates.
-        OwnDen = bool.Parse(temp[1]);
+        OwnDen = bool.Parse(fields[1]);
     }
 
     public void DisplayStats()
@@ -135,8 +135,8 @@ public class DenScript : MonoBehaviour {
 
                 // One unit along world z from the player; the rename drops the "(Clone)" suffix
                 // Instantiate adds.
-                temp = (GameObject)Instantiate(Resources.Load("FOXNPC/Fruit"), GameObject.FindWithTag("Player").transform.position + new Vector3(0, 0, 1), Quaternion.identity);
-                temp.name = "Fruit";
+                droppedItem = (GameObject)Instantiate(Resources.Load("FOXNPC/Fruit"), GameObject.FindWithTag("Player").transform.position + new Vector3(0, 0, 1), Quaternion.identity);
+                droppedItem.name = "Fruit";
                 
 
             }
@@ -168,8 +168,8 @@ public class DenScript : MonoBehaviour {
             {
                 MeatAmount -= 1;
 
-                temp = (GameObject)Instantiate(Resources.Load("FOXNPC/Meat"), GameObject.FindWithTag("Player").transform.position + new Vector3(0, 0, 1), Quaternion.identity);
-                temp.name = "Meat";
+                droppedItem = (GameObject)Instantiate(Resources.Load("FOXNPC/Meat"), GameObject.FindWithTag("Player").transform.position + new Vector3(0, 0, 1), Quaternion.identity);
+                droppedItem.name = "Meat";
             }
             if (MeatAmount <= 0)
             {

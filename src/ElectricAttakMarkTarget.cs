@@ -61,8 +61,8 @@ public class ElectricAttakMarkTarget : MonoBehaviour {
 	/// </summary>
 	public void setFinalTarget()
 	{
-		Controller P = GameObject.FindWithTag("Player").GetComponent<Controller>();
-		P.ElectricAttackOnSelectedTarget(Target);
+		Controller player = GameObject.FindWithTag("Player").GetComponent<Controller>();
+		player.ElectricAttackOnSelectedTarget(Target);
 	}
 
 

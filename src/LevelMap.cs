@@ -115,15 +115,15 @@ public class LevelMap : MonoBehaviour
         }
 
         // Dens use their own "DenArea" tag, so they are not in the loop above.
-        foreach(GameObject temp in GameObject.FindGameObjectsWithTag("DenArea"))
+        foreach(GameObject denArea in GameObject.FindGameObjectsWithTag("DenArea"))
         {
-            if(temp.name == "DenArea1")
+            if(denArea.name == "DenArea1")
             {
-                DenArea1 = temp.transform;
+                DenArea1 = denArea.transform;
             }
-            else if(temp.name == "DenArea2")
+            else if(denArea.name == "DenArea2")
             {
-                DenArea2 = temp.transform;
+                DenArea2 = denArea.transform;
             }
         }
     }

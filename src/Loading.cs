@@ -21,9 +21,9 @@ public class Loading : MonoBehaviour {
     {
         yield return new WaitForSeconds(1);
 
-        foreach (GameObject tempObj in PackOne)
+        foreach (GameObject packObject in PackOne)
         {
-            tempObj.SetActive(true);
+            packObject.SetActive(true);
         }
 
         StartCoroutine("SecondPack");
@@ -33,9 +33,9 @@ public class Loading : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.1f);
 
-        foreach (GameObject tempObj in PackTwo)
+        foreach (GameObject packObject in PackTwo)
         {
-            tempObj.SetActive(true);
+            packObject.SetActive(true);
         }
 
         StartCoroutine("ThirdPack");
@@ -45,9 +45,9 @@ public class Loading : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.1f);
 
-        foreach (GameObject tempObj in PackThree)
+        foreach (GameObject packObject in PackThree)
         {
-            tempObj.SetActive(true);
+            packObject.SetActive(true);
         }
 
         Destroy(LoadinScreen);

@@ -13,7 +13,7 @@ public class PlayerStatsSystem : MonoBehaviour
     public bool isCub = false;
     public PlayerHealthSystem PlayerStatsHandler;
     private PlayerSelectionSystem PlayerSelectionSystemObj;
-    private GameObject tempObj;
+    private GameObject playerHud;
     private float ThirstDescreaseby = 0.01f;
     private float HungerDescreaseby = 0.01f;
     private float ThirstStartTime, Thirstdelay, ThirstcurrentTime;
@@ -119,10 +119,10 @@ public class PlayerStatsSystem : MonoBehaviour
         // Only hunger kills. Zero thirst or zero stamina only shows the warning.
         if (CurrentHunger <= 0)
         {
-            Controller Local = GetComponent<Controller>();
-            Local.IsDeath = true;
-            Local.PlayAnimation("Death");
-            PlayerStatsHandler.setHealth(0, Local.Health);
+            Controller controller = GetComponent<Controller>();
+            controller.IsDeath = true;
+            controller.PlayAnimation("Death");
+            PlayerStatsHandler.setHealth(0, controller.Health);
             GetComponent<RotatePlayerUpDown>().enabled = false;
             // A dead partner loses its "PlayerPartner" tag, so the count below no longer includes
             // it.
@@ -142,7 +142,7 @@ public class PlayerStatsSystem : MonoBehaviour
             else if (gameObject.tag == "Player")
             {
                 gameObject.tag = "Untagged";
-                Local.setOtherLeader();
+                controller.setOtherLeader();
             }
         }
     }
@@ -330,10 +330,10 @@ public class PlayerStatsSystem : MonoBehaviour
         {
             // Moves this HUD card and its container first, and only when there is more than one
             // card.
-            if (tempObj.transform.parent.childCount > 1)
+            if (playerHud.transform.parent.childCount > 1)
             {
-                tempObj.transform.parent.SetSiblingIndex(0);
-                tempObj.transform.SetSiblingIndex(0);
+                playerHud.transform.parent.SetSiblingIndex(0);
+                playerHud.transform.SetSiblingIndex(0);
             }
         }
     }
@@ -343,22 +343,22 @@ public class PlayerStatsSystem : MonoBehaviour
         {
             // This placeholder is replaced by the Instantiate below for both cub and non-cub
             // cases.
-            tempObj = new GameObject();
+            playerHud = new GameObject();
             if (isCub == false)
             {
-                tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Player1"));
+                playerHud = (GameObject)Instantiate(Resources.Load("UIPrefabs/Player1"));
             }
             if (isCub == true)
             {
-                tempObj = (GameObject)Instantiate(Resources.Load("UIPrefabs/Cub"));
+                playerHud = (GameObject)Instantiate(Resources.Load("UIPrefabs/Cub"));
             }
 
-            tempObj.transform.SetParent(GameObject.FindWithTag("InGameHud").transform.FindChild("PlayerStatsArea").transform); ;
-            tempObj.transform.localScale = new Vector3(1f, 1f, 1f);
+            playerHud.transform.SetParent(GameObject.FindWithTag("InGameHud").transform.FindChild("PlayerStatsArea").transform); ;
+            playerHud.transform.localScale = new Vector3(1f, 1f, 1f);
             if (isCub == false)
             {
                 // Only non-cubs get a PlayerHealthSystem handler. Cubs never call setters on it.
-                PlayerStatsHandler = tempObj.GetComponent<PlayerHealthSystem>();
+                PlayerStatsHandler = playerHud.GetComponent<PlayerHealthSystem>();
                 PlayerStatsHandler.StatsOf = gameObject;
             }
         }

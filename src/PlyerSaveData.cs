@@ -10,13 +10,13 @@ public class PlyerSaveData : MonoBehaviour
 {
     public Transform PlayerStartPosition;
     public GameObject AllAnimals;
-    GameObject temp;
+    GameObject unit;
     int count;
     string Name;
     string ID;
     public string RecordString;
     public Hashtable PlayerRecord = new Hashtable();
-    private Controller tempClass = new Controller();
+    private Controller unitController = new Controller();
     public List<GameObject> Pride;
 
     void Start()
@@ -28,21 +28,21 @@ public class PlyerSaveData : MonoBehaviour
         {
             Name = Constants.Main_Lion_Names[0];
             count = PlayerRecord.Count;
-            temp = (GameObject)Instantiate(Resources.Load("Prefabs/SharkKiller"), PlayerStartPosition.position, Quaternion.identity);
+            unit = (GameObject)Instantiate(Resources.Load("Prefabs/SharkKiller"), PlayerStartPosition.position, Quaternion.identity);
             // The ID is the name plus a random number from 1 to 14, since the int Range upper
             // bound is exclusive.
             ID = Name + Random.Range(1, 15);
-            tempClass.DataKey = ID;
-            RecordString = ID + "|" + Name + "|" + "M" + "|" + PlayerStartPosition.position.ToString() + "|" + ((SkinnedMeshRenderer)temp.transform.FindChild("Shark").GetComponentInChildren<SkinnedMeshRenderer>()).material.color.ToHexStringRGB();
+            unitController.DataKey = ID;
+            RecordString = ID + "|" + Name + "|" + "M" + "|" + PlayerStartPosition.position.ToString() + "|" + ((SkinnedMeshRenderer)unit.transform.FindChild("Shark").GetComponentInChildren<SkinnedMeshRenderer>()).material.color.ToHexStringRGB();
             count++;
             PlayerRecord.Add(count.ToString(), RecordString);
             SaveRecord();
             // The key is set on the placeholder instance above. Only Data and SetData go to the
             // spawned shark's Controller.
-            tempClass = temp.GetComponent<Controller>();
-            tempClass.Data = RecordString;
-            tempClass.SetData();
-            Camera.main.GetComponent<SmoothFollow>().target = temp.transform.FindChild("FollowTarget").transform;
+            unitController = unit.GetComponent<Controller>();
+            unitController.Data = RecordString;
+            unitController.SetData();
+            Camera.main.GetComponent<SmoothFollow>().target = unit.transform.FindChild("FollowTarget").transform;
         }
         else
         {
@@ -130,10 +130,10 @@ public class PlyerSaveData : MonoBehaviour
         // and the new partner comes back on a later load.
         UserPrefs.hasCub = false;
         UserPrefs.isGrownCubUp = true;
-        GameObject tempObj = (GameObject)Instantiate(Resources.Load("SharkGameAnimals/SharkMalePartner"), GameObject.FindWithTag("Player").transform.position + new Vector3(15, 0, -15), Quaternion.identity);
-        tempObj.GetComponent<Controller>().Name = Constants.Lion_Names[Random.Range(0, Constants.Lion_Names.Length)];
-        tempObj.gameObject.name = tempObj.GetComponent<Controller>().Name;
-        tempObj.GetComponent<Controller>().SaveData();
+        GameObject grownCub = (GameObject)Instantiate(Resources.Load("SharkGameAnimals/SharkMalePartner"), GameObject.FindWithTag("Player").transform.position + new Vector3(15, 0, -15), Quaternion.identity);
+        grownCub.GetComponent<Controller>().Name = Constants.Lion_Names[Random.Range(0, Constants.Lion_Names.Length)];
+        grownCub.gameObject.name = grownCub.GetComponent<Controller>().Name;
+        grownCub.GetComponent<Controller>().SaveData();
         UserPrefs.Save();
     }
     public void SaveRecord()
@@ -153,38 +153,38 @@ public class PlyerSaveData : MonoBehaviour
         {
             if (i == 0)
             {
-                temp = (GameObject)Instantiate(Resources.Load("Prefabs/SharkKiller"), PlayerStartPosition.position, Quaternion.identity);
-                tempClass = temp.GetComponent<Controller>();
-                tempClass.DataKey = PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[0];
-                tempClass.Data = PlayerRecord[string.Empty + (i + 1)].ToString();
-                tempClass.SetData();
-                Camera.main.GetComponent<SmoothFollow>().target = temp.transform.FindChild("FollowTarget").transform;
+                unit = (GameObject)Instantiate(Resources.Load("Prefabs/SharkKiller"), PlayerStartPosition.position, Quaternion.identity);
+                unitController = unit.GetComponent<Controller>();
+                unitController.DataKey = PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[0];
+                unitController.Data = PlayerRecord[string.Empty + (i + 1)].ToString();
+                unitController.SetData();
+                Camera.main.GetComponent<SmoothFollow>().target = unit.transform.FindChild("FollowTarget").transform;
             }
             else
             {
                 if (PlayerRecord[string.Empty + (i + 1)] != null)
                 {
-                    // Field 2 is the gender. Any value other than "M" or "F" leaves temp as the
+                    // Field 2 is the gender. Any value other than "M" or "F" leaves unit as the
                     // previous object.
                     if (PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[2] == "M")
                     {
-                        temp = (GameObject)Instantiate(Resources.Load("SharkGameAnimals/SharkMalePartner"), Vector3.zero, Quaternion.identity);
-                        tempClass = temp.GetComponent<Controller>();
-                        tempClass.DataKey = PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[0];
-                        tempClass.Data = PlayerRecord[string.Empty + (i + 1)].ToString();
-                        tempClass.SetData();
+                        unit = (GameObject)Instantiate(Resources.Load("SharkGameAnimals/SharkMalePartner"), Vector3.zero, Quaternion.identity);
+                        unitController = unit.GetComponent<Controller>();
+                        unitController.DataKey = PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[0];
+                        unitController.Data = PlayerRecord[string.Empty + (i + 1)].ToString();
+                        unitController.SetData();
                     }
                     if (PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[2] == "F")
                     {
-                        temp = (GameObject)Instantiate(Resources.Load("SharkGameAnimals/SharkFemalePartner"), Vector3.zero, Quaternion.identity);
-                        tempClass = temp.GetComponent<Controller>();
-                        tempClass.DataKey = PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[0];
-                        tempClass.Data = PlayerRecord[string.Empty + (i + 1)].ToString();
-                        tempClass.SetData();
+                        unit = (GameObject)Instantiate(Resources.Load("SharkGameAnimals/SharkFemalePartner"), Vector3.zero, Quaternion.identity);
+                        unitController = unit.GetComponent<Controller>();
+                        unitController.DataKey = PlayerRecord[string.Empty + (i + 1)].ToString().Split('|')[0];
+                        unitController.Data = PlayerRecord[string.Empty + (i + 1)].ToString();
+                        unitController.SetData();
                     }
                     // Re-enabling the agent places it again after spawning at the origin.
-                    temp.GetComponent<UnityEngine.NavMeshAgent>().enabled = false;
-                    temp.GetComponent<UnityEngine.NavMeshAgent>().enabled = true;
+                    unit.GetComponent<UnityEngine.NavMeshAgent>().enabled = false;
+                    unit.GetComponent<UnityEngine.NavMeshAgent>().enabled = true;
                 }
             }
         }

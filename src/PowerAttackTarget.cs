@@ -77,8 +77,8 @@ public class PowerAttackTarget : MonoBehaviour {
 	/// </summary>
 	public void ButtonPress ()
 	{
-		Charactor c = Target.GetComponent<Charactor>();
+		Charactor character = Target.GetComponent<Charactor>();
 		Destroy (gameObject);
-		c.getPowerhit(55);
+		character.getPowerhit(55);
 	}
 }

@@ -91,89 +91,89 @@ public class QuestManager : SingletonForScripts<QuestManager>
     void ReadString()
     {
         // An empty group or a trailing '|' produces an empty record. Its first field contains no
-        // keyword, so it is skipped without indexing past Det[0].
+        // keyword, so it is skipped without indexing past fields[0].
         string[] values = UserPrefs.QuestData.Split('+');
         KillObjects = new List<KillSameTypeQuest>();
         EatObj = new List<EatType>();
         TaskObj = new List<Task>();
-        foreach (var q in values)
+        foreach (var group in values)
         {
-            string[] Ques = q.Split('|');
-            foreach (var item in Ques)
+            string[] records = group.Split('|');
+            foreach (var item in records)
             {
-                string[] Det = item.Split(',');
+                string[] fields = item.Split(',');
                 // Matching uses Contains, so a type field holding several keywords adds one entry
                 // per keyword. "Den", "Drink", "Attack", "Find" and "Mate" all go into TaskObj.
-                if (Det[0].Contains("kill"))
+                if (fields[0].Contains("kill"))
                 {
                     KillSameTypeQuest newQuest = new KillSameTypeQuest();
-                    newQuest.KillObjectName = Det[2];
+                    newQuest.KillObjectName = fields[2];
                     // The count comes before the name in the text. int.Parse and bool.Parse throw
                     // on malformed fields, and fewer than six fields throws on indexing.
-                    newQuest.killNumberOfObject = int.Parse(Det[1]);
-                    newQuest.isQuestCompleted = bool.Parse(Det[3]);
-                    newQuest.Prize = int.Parse(Det[4]);
-                    newQuest.Detail = Det[5];
+                    newQuest.killNumberOfObject = int.Parse(fields[1]);
+                    newQuest.isQuestCompleted = bool.Parse(fields[3]);
+                    newQuest.Prize = int.Parse(fields[4]);
+                    newQuest.Detail = fields[5];
                     KillObjects.Add(newQuest);
                 }
-                if (Det[0].Contains("Den"))
+                if (fields[0].Contains("Den"))
                 {
                     Task Objective = new Task();
-                    Objective.Name = Det[2];
-                    Objective.Number = int.Parse(Det[1]);
-                    Objective.isQuestCompleted = bool.Parse(Det[3]);
-                    Objective.Prize = int.Parse(Det[4]);
-                    Objective.Detail = Det[5];
+                    Objective.Name = fields[2];
+                    Objective.Number = int.Parse(fields[1]);
+                    Objective.isQuestCompleted = bool.Parse(fields[3]);
+                    Objective.Prize = int.Parse(fields[4]);
+                    Objective.Detail = fields[5];
                     TaskObj.Add(Objective);
                 }
-                if (Det[0].Contains("Eat"))
+                if (fields[0].Contains("Eat"))
                 {
                     EatType EatObject = new EatType();
-                    EatObject.EatName = Det[2];
-                    EatObject.EatNumber = int.Parse(Det[1]);
-                    EatObject.isQuestCompleted = bool.Parse(Det[3]);
-                    EatObject.Prize = int.Parse(Det[4]);
-                    EatObject.Detail = Det[5];
+                    EatObject.EatName = fields[2];
+                    EatObject.EatNumber = int.Parse(fields[1]);
+                    EatObject.isQuestCompleted = bool.Parse(fields[3]);
+                    EatObject.Prize = int.Parse(fields[4]);
+                    EatObject.Detail = fields[5];
                     EatObj.Add(EatObject);
                 }
-                if (Det[0].Contains("Drink"))
+                if (fields[0].Contains("Drink"))
                 {
                     Task Objective = new Task();
-                    Objective.Name = Det[2];
-                    Objective.Number = int.Parse(Det[1]);
-                    Objective.isQuestCompleted = bool.Parse(Det[3]);
-                    Objective.Prize = int.Parse(Det[4]);
-                    Objective.Detail = Det[5];
+                    Objective.Name = fields[2];
+                    Objective.Number = int.Parse(fields[1]);
+                    Objective.isQuestCompleted = bool.Parse(fields[3]);
+                    Objective.Prize = int.Parse(fields[4]);
+                    Objective.Detail = fields[5];
                     TaskObj.Add(Objective);
                 }
-                if (Det[0].Contains("Attack"))
+                if (fields[0].Contains("Attack"))
                 {
                     Task Objective = new Task();
-                    Objective.Name = Det[2];
-                    Objective.Number = int.Parse(Det[1]);
-                    Objective.isQuestCompleted = bool.Parse(Det[3]);
-                    Objective.Prize = int.Parse(Det[4]);
-                    Objective.Detail = Det[5];
+                    Objective.Name = fields[2];
+                    Objective.Number = int.Parse(fields[1]);
+                    Objective.isQuestCompleted = bool.Parse(fields[3]);
+                    Objective.Prize = int.Parse(fields[4]);
+                    Objective.Detail = fields[5];
                     TaskObj.Add(Objective);
                 }
-                if (Det[0].Contains("Find"))
+                if (fields[0].Contains("Find"))
                 {
                     Task Objective = new Task();
-                    Objective.Name = Det[2];
-                    Objective.Number = int.Parse(Det[1]);
-                    Objective.isQuestCompleted = bool.Parse(Det[3]);
-                    Objective.Prize = int.Parse(Det[4]);
-                    Objective.Detail = Det[5];
+                    Objective.Name = fields[2];
+                    Objective.Number = int.Parse(fields[1]);
+                    Objective.isQuestCompleted = bool.Parse(fields[3]);
+                    Objective.Prize = int.Parse(fields[4]);
+                    Objective.Detail = fields[5];
                     TaskObj.Add(Objective);
                 }
-                if (Det[0].Contains("Mate"))
+                if (fields[0].Contains("Mate"))
                 {
                     Task Objective = new Task();
-                    Objective.Name = Det[2];
-                    Objective.Number = int.Parse(Det[1]);
-                    Objective.isQuestCompleted = bool.Parse(Det[3]);
-                    Objective.Prize = int.Parse(Det[4]);
-                    Objective.Detail = Det[5];
+                    Objective.Name = fields[2];
+                    Objective.Number = int.Parse(fields[1]);
+                    Objective.isQuestCompleted = bool.Parse(fields[3]);
+                    Objective.Prize = int.Parse(fields[4]);
+                    Objective.Detail = fields[5];
                     TaskObj.Add(Objective);
                 }
 
@@ -187,72 +187,72 @@ public class QuestManager : SingletonForScripts<QuestManager>
     /// </summary>
     void SaveString()
     {
-        string temp = string.Empty;
+        string questData = string.Empty;
         // A leading '+' makes the first group empty, which ReadString skips.
-        temp += "+";
-        foreach (KillSameTypeQuest OKs in KillObjects)
+        questData += "+";
+        foreach (KillSameTypeQuest killQuest in KillObjects)
         {
             // bool is written as "True" or "False", which bool.Parse reads back. A ',' or '|'
             // inside Detail or a name would shift the fields on reload.
-            temp += "kill,"+OKs.killNumberOfObject+","+OKs.KillObjectName+","+OKs.isQuestCompleted+","+OKs.Prize+","+OKs.Detail+"|";
+            questData += "kill,"+killQuest.killNumberOfObject+","+killQuest.KillObjectName+","+killQuest.isQuestCompleted+","+killQuest.Prize+","+killQuest.Detail+"|";
 
 
         }
-        temp += "+";
-        foreach (Task TOs in TaskObj)
+        questData += "+";
+        foreach (Task task in TaskObj)
         {
-            if (TOs.Name.Contains("Den"))
-                temp += "Den,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
+            if (task.Name.Contains("Den"))
+                questData += "Den,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
 
 
         }
-        temp += "+";
-        foreach (EatType EOs in EatObj)
+        questData += "+";
+        foreach (EatType eatQuest in EatObj)
         {
 
-            temp += "Eat,"+EOs.EatNumber+","+EOs.EatName+","+EOs.isQuestCompleted+","+EOs.Prize+","+EOs.Detail+"|";
+            questData += "Eat,"+eatQuest.EatNumber+","+eatQuest.EatName+","+eatQuest.isQuestCompleted+","+eatQuest.Prize+","+eatQuest.Detail+"|";
         }
-        temp += "+";
-        foreach (Task TOs in TaskObj)
+        questData += "+";
+        foreach (Task task in TaskObj)
         {
-            if (TOs.Name.Contains("Water"))
-                temp += "Drink,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
+            if (task.Name.Contains("Water"))
+                questData += "Drink,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
         }
-        temp += "+";
-        foreach (Task TOs in TaskObj)
+        questData += "+";
+        foreach (Task task in TaskObj)
         {
-            if (TOs.Name.Contains("ElectricAttack"))
-                temp += "Attack,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
-            if (TOs.Name.Contains("PowerAttack"))
-                temp += "Attack,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
-            if (TOs.Name.Contains("FindElectricAtack"))
-                temp += "Attack,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
-            if (TOs.Name.Contains("FindPowerAtack"))
-                temp += "Attack,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
-            if (TOs.Name.Contains("FindSeaShellBlackPearl"))
-                temp += "Attack,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
+            if (task.Name.Contains("ElectricAttack"))
+                questData += "Attack,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
+            if (task.Name.Contains("PowerAttack"))
+                questData += "Attack,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
+            if (task.Name.Contains("FindElectricAtack"))
+                questData += "Attack,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
+            if (task.Name.Contains("FindPowerAtack"))
+                questData += "Attack,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
+            if (task.Name.Contains("FindSeaShellBlackPearl"))
+                questData += "Attack,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
         }
-        temp += "+";
-        foreach (Task TOs in TaskObj)
+        questData += "+";
+        foreach (Task task in TaskObj)
         {
-            if (TOs.Name.Contains("Pride Rocks"))
-                temp += "Den,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
-            if (TOs.Name.Contains("Big Rocks"))
-                temp += "Den,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
-            if (TOs.Name.Contains("Ancient Rocks"))
-                temp += "Den,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
+            if (task.Name.Contains("Pride Rocks"))
+                questData += "Den,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
+            if (task.Name.Contains("Big Rocks"))
+                questData += "Den,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
+            if (task.Name.Contains("Ancient Rocks"))
+                questData += "Den,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
         }
-        temp += "+";
-        foreach (Task TOs in TaskObj)
+        questData += "+";
+        foreach (Task task in TaskObj)
         {
-            if (TOs.Name.Contains("Mate"))
-                temp += "Mate,"+TOs.Number+","+TOs.Name+","+TOs.isQuestCompleted+","+TOs.Prize+","+TOs.Detail+"|";
+            if (task.Name.Contains("Mate"))
+                questData += "Mate,"+task.Number+","+task.Name+","+task.isQuestCompleted+","+task.Prize+","+task.Detail+"|";
 
         }
 
         // Reparsing replaces every list object. References to old entries held elsewhere no longer
         // see updates.
-        UserPrefs.QuestData = temp;
+        UserPrefs.QuestData = questData;
         UserPrefs.Save();
         ReadString();
         // Refreshes an open quest panel so it matches the lists that were just rebuilt.
@@ -269,19 +269,19 @@ public class QuestManager : SingletonForScripts<QuestManager>
     /// </summary>
     public void KillQuestCheck(string name)
     {
-        foreach (KillSameTypeQuest KS in KillObjects)
+        foreach (KillSameTypeQuest killQuest in KillObjects)
         {
-            if (KS.KillObjectName.Contains(name))
+            if (killQuest.KillObjectName.Contains(name))
             {
 
-                KS.killNumberOfObject--;
+                killQuest.killNumberOfObject--;
                 // The completed flag makes sure the gem and prize are paid once per quest even
                 // though the counter keeps falling.
-                if (KS.killNumberOfObject <= 0 && (!KS.isQuestCompleted))
+                if (killQuest.killNumberOfObject <= 0 && (!killQuest.isQuestCompleted))
                 {
                     UserPrefs.Gems = UserPrefs.Gems + 1;
-                    KS.isQuestCompleted = true;
-                    StartCoroutine(GetQuestCompletePrize(KS.Prize));
+                    killQuest.isQuestCompleted = true;
+                    StartCoroutine(GetQuestCompletePrize(killQuest.Prize));
                 }
             }
         }
@@ -294,16 +294,16 @@ public class QuestManager : SingletonForScripts<QuestManager>
     /// </summary>
     public void EatQuestCheck(string name)
     {
-        foreach (EatType Es in EatObj)
+        foreach (EatType eatQuest in EatObj)
         {
-            if (Es.EatName.Contains(name))
+            if (eatQuest.EatName.Contains(name))
             {
-                Es.EatNumber--;
-                if ((Es.EatNumber <= 0) && (!Es.isQuestCompleted))
+                eatQuest.EatNumber--;
+                if ((eatQuest.EatNumber <= 0) && (!eatQuest.isQuestCompleted))
                 {
                     UserPrefs.Gems = UserPrefs.Gems + 2;
-                    Es.isQuestCompleted = true;
-                    StartCoroutine(GetQuestCompletePrize(Es.Prize));
+                    eatQuest.isQuestCompleted = true;
+                    StartCoroutine(GetQuestCompletePrize(eatQuest.Prize));
                 }
 
             }
@@ -316,18 +316,18 @@ public class QuestManager : SingletonForScripts<QuestManager>
     /// </summary>
     public void TaskQuestCheck(string name)
     {
-        foreach (Task TS in TaskObj)
+        foreach (Task task in TaskObj)
         {
-            if (TS.Name.Contains(name))
+            if (task.Name.Contains(name))
             {
                 Debug.Log("inside quest check");
-                TS.Number--;
-                if ((TS.Number <= 0) && (!TS.isQuestCompleted))
+                task.Number--;
+                if ((task.Number <= 0) && (!task.isQuestCompleted))
                 {
                     UserPrefs.Gems = UserPrefs.Gems + 1;
-                    TS.isQuestCompleted = true;
+                    task.isQuestCompleted = true;
                     SaveString();
-                    StartCoroutine(GetQuestCompletePrize(TS.Prize));
+                    StartCoroutine(GetQuestCompletePrize(task.Prize));
                     break;
                 }
 
@@ -351,14 +351,14 @@ public class QuestManager : SingletonForScripts<QuestManager>
 
             yield return new WaitForSeconds(2.5f);
             // Needs a UI/Quest Complete resource that carries a PopUp component.
-            var QuestComplete = (GameObject)Instantiate(Resources.Load("UI/Quest Complete"), Vector3.zero, Quaternion.identity);
+            var questCompletePopup = (GameObject)Instantiate(Resources.Load("UI/Quest Complete"), Vector3.zero, Quaternion.identity);
 
             UserPrefs.QuestCompleted++;
 
             SingletonForScripts<SoundManager>.Instance.playGameEffectSound("QuestComplete");
 
             SingletonForScripts<GAManager>.Instance.LogDesignEvent("GamePlay:QuestCompleted " + UserPrefs.QuestCompleted);
-            QuestComplete.GetComponent<PopUp>().Value = Prize;
+            questCompletePopup.GetComponent<PopUp>().Value = Prize;
 
             // The prize goes to XP. Gems were already granted by the caller before this coroutine
             // started.

@@ -61,23 +61,23 @@ public class SoundManager : SingletonForScripts<SoundManager>
     {
         if (value)
         {
-            foreach (AudioSource AS in AllOtherSoundEffect)
+            foreach (AudioSource source in AllOtherSoundEffect)
             {
-                if (AS.name.Contains(BackgroundSoundSource.name))
+                if (source.name.Contains(BackgroundSoundSource.name))
                     continue;
 
-                AS.mute = true;
+                source.mute = true;
             }
         }
         else
             if (!value)
         {
-            foreach (AudioSource AS in AllOtherSoundEffect)
+            foreach (AudioSource source in AllOtherSoundEffect)
             {
-                if (AS.name.Contains(BackgroundSoundSource.name))
+                if (source.name.Contains(BackgroundSoundSource.name))
                     continue;
 
-                AS.mute = false;
+                source.mute = false;
             }
         }
 
@@ -418,25 +418,25 @@ public class SoundManager : SingletonForScripts<SoundManager>
     /// </summary>
     public void setAllVolume(float value)
     {
-        foreach (AudioSource AS in AllOtherSoundEffect)
+        foreach (AudioSource source in AllOtherSoundEffect)
         {
-            if (AS.gameObject.name.Contains("WindSnowSound") || AS.gameObject.name.Contains("WindRainSound") || AS.gameObject.name.Contains("RainSound"))
+            if (source.gameObject.name.Contains("WindSnowSound") || source.gameObject.name.Contains("WindRainSound") || source.gameObject.name.Contains("RainSound"))
             {
-                if (AS.volume > 0)
+                if (source.volume > 0)
                 {
-                    if (AS.volume < 0.5f)
+                    if (source.volume < 0.5f)
                     {
-                        AS.volume = value;
+                        source.volume = value;
                     }
                     else
                     {
-                        AS.volume = 0.4f;
+                        source.volume = 0.4f;
                     }
                 }
             }
             else
             {
-                AS.volume = value;
+                source.volume = value;
             }
         }
         gamePlayEffectsSource.volume = value;

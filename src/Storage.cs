@@ -31,10 +31,10 @@ public class Storage : MonoBehaviour
             }
         }
         SingletonForScripts<UIReferenceManager>.Instance.HideButton("Eat");
-        GameObject P = (GameObject)Instantiate(Resources.Load("UIPrefabs/GetPoints"), Vector3.zero, Quaternion.identity);
-        P.GetComponentInChildren<UnityEngine.UI.Text>().rectTransform.localPosition = new Vector3(Random.Range(-150, 150), 0, 0);
-        P.GetComponentInChildren<UnityEngine.UI.Text>().text = "Stored";
-        Destroy(P, 1f);
+        GameObject points = (GameObject)Instantiate(Resources.Load("UIPrefabs/GetPoints"), Vector3.zero, Quaternion.identity);
+        points.GetComponentInChildren<UnityEngine.UI.Text>().rectTransform.localPosition = new Vector3(Random.Range(-150, 150), 0, 0);
+        points.GetComponentInChildren<UnityEngine.UI.Text>().text = "Stored";
+        Destroy(points, 1f);
         // The parent object is destroyed even when no owned den was found.
         Destroy(transform.parent.gameObject);
     }
