@@ -42,7 +42,6 @@ public class Animal : MonoBehaviour {
 		CharactorAnimator.ResetTrigger("Eat");
 		CharactorAnimator.ResetTrigger("Hit");
 		CharactorAnimator.ResetTrigger("Death");
-		CharactorAnimator.ResetTrigger("Rest");
 		CharactorAnimator.ResetTrigger("Jump");
 
 		// A name not listed changes nothing beyond the cleared triggers.

@@ -308,7 +308,7 @@ public class Controller : Animal
 
 		// The colour is written as RGB hex only, so alpha is not saved. SetData reads it back
 		// through TryParseHexString.
-		GameObject.FindWithTag("LevelManager").gameObject.GetComponent<PlyerSaveData>().SaveUnit(DataKey, Name, Gender, transform.position, gameObject.transform.FindChild("Shark").GetComponentInChildren<SkinnedMeshRenderer>().material.color.ToHexStringRGB() );
+		GameObject.FindWithTag("LevelManager").GetComponent<PlyerSaveData>().SaveUnit(DataKey, Name, Gender, transform.position, gameObject.transform.FindChild("Shark").GetComponentInChildren<SkinnedMeshRenderer>().material.color.ToHexStringRGB() );
 
 	}
 
@@ -322,8 +322,7 @@ public class Controller : Animal
 		float x = float.Parse(parts[0]);
 		float y = float.Parse(parts[1]);
 		float z = float.Parse(parts[2]);
-		Vector3 rValue = new Vector3(x,y,z);
-		return rValue;
+		return new Vector3(x,y,z);
 	}
 	public void StartCallWhenPlayerChange(){
 		//for pack
@@ -388,12 +387,7 @@ private void setHelathForAll()
 		}
 		// if electrix attack and new target 
 		if (isElectricAttack && measureDistance) {
-			// a target in a parent or not is measured at its world position
-			if (LockedObject.transform.parent != null) {
-				ElectricObjDistance = Vector3.Distance (transform.position, LockedObject.transform.position);
-			} else {
-				ElectricObjDistance = Vector3.Distance (transform.position, LockedObject.transform.position);
-			}
+			ElectricObjDistance = Vector3.Distance (transform.position, LockedObject.transform.position);
 			//lerp position to taget and aim to target object
 			transform.position = Vector3.Lerp (transform.position, LockedObject.transform.position, Time.deltaTime * 2f);
 			transform.LookAt (LockedObject.transform.position);
@@ -1287,17 +1281,8 @@ private void setHelathForAll()
 		}
 		LockedObject = target.gameObject;
 		
-		//find location of target by convert local position to world coordinate
-		Vector3 LockedObjectPosition;
-		if (LockedObject.transform.parent != null) {
-			// A parented target is measured at its world position, the same way FixedUpdate
-			// measures it.
-			LockedObjectPosition = target.position;
-		} else {
-			LockedObjectPosition = target.position;
-		}
 		// measure level of target
-		StarDistance = Vector3.Distance (transform.position, LockedObjectPosition);
+		StarDistance = Vector3.Distance (transform.position, target.position);
 		// Time scale is reset here in case a previous special attack left it slowed.
 		Time.timeScale = 1;
 		GetComponent<NavMeshAgent> ().enabled = true;
@@ -1333,7 +1318,7 @@ private void setHelathForAll()
 		m_IsGrounded = true;
 	}
 	
-	System.Collections.IEnumerator defalutSurfaceLimit ()
+	IEnumerator defalutSurfaceLimit ()
 	{
 		RotatePlayerUpDown _RotatePlayerUpDown = GetComponent<RotatePlayerUpDown> ();
 		
@@ -1705,7 +1690,7 @@ private void setHelathForAll()
 			
 	}
 	//waiting for 15 sec then alive again 
-	System.Collections.IEnumerator SetPlayerAlive ()
+	IEnumerator SetPlayerAlive ()
 	{
 		
 		// After 15 s the unit revives at full health and hunger, then becomes a partner again.
@@ -1879,8 +1864,7 @@ private void setHelathForAll()
 	public GameObject GetRandomPoint ()
 	{
 		// The int range gives 0 to 2, so one of the three points is always returned.
-		int value = Random.Range (0, 3);
-		switch (value) {
+		switch (Random.Range (0, 3)) {
 		case 0:
 			return transform.FindChild ("PointA").gameObject;
 		case 1:
@@ -1914,7 +1898,7 @@ private void setHelathForAll()
 		_collisionSystem.ClanObject.GetComponent<Controller> ().Start ();
 		_collisionSystem.ClanObject.GetComponent<BehaviorTree> ().enabled = true;
 		_collisionSystem.ClanObject.GetComponent<Controller> ().PlayAnimation ("Rest");
-		_collisionSystem.ClanObject.gameObject.tag = "PlayerPartner";
+		_collisionSystem.ClanObject.tag = "PlayerPartner";
 		_collisionSystem.ClanObject.GetComponent<PlayerStatsSystem> ().enabled = true;
 		_collisionSystem.ClanObject.GetComponent<PlayerStatsSystem> ().Awake ();
 		// The key is built from the rejoined unit's new name plus a random integer from 1 to 14, then saved.
@@ -1933,7 +1917,7 @@ private void setHelathForAll()
 		}
 	}
 	//perform rotation when die
-	private System.Collections.IEnumerator RotateOnDeath()
+	private IEnumerator RotateOnDeath()
 	{
 		
 		float rotZ = transform.localEulerAngles.z;

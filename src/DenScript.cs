@@ -69,7 +69,7 @@ public class DenScript : MonoBehaviour {
 
         if (OwnDen==true)
         {
-            GameObject.FindWithTag("LevelManager").GetComponent<LevelManager>().DenStats.GetComponentInChildren<Text>().text = string.Empty + DenName + "\nOwned? : YES";
+            GameObject.FindWithTag("LevelManager").GetComponent<LevelManager>().DenStats.GetComponentInChildren<Text>().text = DenName + "\nOwned? : YES";
             if (StoragePanel)
             {
                 LoadData();
@@ -81,7 +81,7 @@ public class DenScript : MonoBehaviour {
          }
          else if(OwnDen == false)
          {
-             GameObject.FindWithTag("LevelManager").GetComponent<LevelManager>().DenStats.GetComponentInChildren<Text>().text = string.Empty + DenName + "\nOwned? : NO";
+             GameObject.FindWithTag("LevelManager").GetComponent<LevelManager>().DenStats.GetComponentInChildren<Text>().text = DenName + "\nOwned? : NO";
              StoragePanel.SetActive(false);
          }
     }

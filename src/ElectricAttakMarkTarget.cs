@@ -39,7 +39,7 @@ public class ElectricAttakMarkTarget : MonoBehaviour {
 					TargetMarkImage.enabled=true;
 				}
 			
-				TargetMarkImage.rectTransform.position = new Vector3 (Tposition.x, Tposition.y, Tposition.z);
+				TargetMarkImage.rectTransform.position = Tposition;
 			}
 			else
 			{

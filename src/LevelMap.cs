@@ -60,7 +60,7 @@ public class LevelMap : MonoBehaviour
     /// </summary>
     void Start()
     {
-        Player = (Transform)GameObject.FindWithTag("Player").transform;
+        Player = GameObject.FindWithTag("Player").transform;
         // If two objects share a name, the one later in the returned array wins.
         foreach(GameObject Spawner in GameObject.FindGameObjectsWithTag("Area"))
         {
@@ -278,7 +278,7 @@ public class LevelMap : MonoBehaviour
         if (!setPlayer)
         {
 
-            Player = (Transform)GameObject.FindWithTag("Player").transform;
+            Player = GameObject.FindWithTag("Player").transform;
             // Anchored position over map size gives the 0 to 1 scroll position, e.g. y 250 on a
             // 1000-tall map gives 0.25; this holds only when anchored positions start at 0 on the
             // map's lower-left corner.

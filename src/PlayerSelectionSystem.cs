@@ -18,9 +18,8 @@ public class PlayerSelectionSystem : MonoBehaviour
     void Start()
     {
         setActivePlayer();
-        GameObject tempLocalObj = GameObject.Find("Level");
         // Levels are stored zero-based, so CurrentLevel 0 is shown as "Lvl : 1".
-        tempLocalObj.GetComponentInChildren<Text>().text = "Lvl : " + (UserPrefs.CurrentLevel + 1).ToString();
+        GameObject.Find("Level").GetComponentInChildren<Text>().text = "Lvl : " + (UserPrefs.CurrentLevel + 1).ToString();
     }
     public void SetTopStats(float CurrentSpeed, float MaxSpeed, float CurrentHealth, float MaxHealth, float CurrentHunger, float MaxHunger, float CurrentThirst, float MaxThirst)
     {

@@ -128,7 +128,7 @@ public class PlayerStatsSystem : MonoBehaviour
             // it.
             if (gameObject.tag == "PlayerPartner")
             {
-                GetComponent<UnityEngine.NavMeshAgent>().enabled = false;
+                GetComponent<NavMeshAgent>().enabled = false;
                 GetComponent<BehaviorDesigner.Runtime.BehaviorTree>().enabled = false;
                 gameObject.tag = "Untagged";
             }
@@ -199,10 +199,6 @@ public class PlayerStatsSystem : MonoBehaviour
             if (Value > 0)
             {
                 CurrentSpeedStamina -= Value;
-            }
-            else
-            {
-                CurrentSpeedStamina = CurrentSpeedStamina;
             }
         }
         else if (CurrentSpeedStamina <= 0)
@@ -353,7 +349,7 @@ public class PlayerStatsSystem : MonoBehaviour
                 playerHud = (GameObject)Instantiate(Resources.Load("UIPrefabs/Cub"));
             }
 
-            playerHud.transform.SetParent(GameObject.FindWithTag("InGameHud").transform.FindChild("PlayerStatsArea").transform); ;
+            playerHud.transform.SetParent(GameObject.FindWithTag("InGameHud").transform.FindChild("PlayerStatsArea").transform);
             playerHud.transform.localScale = new Vector3(1f, 1f, 1f);
             if (isCub == false)
             {

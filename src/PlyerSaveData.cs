@@ -33,7 +33,7 @@ public class PlyerSaveData : MonoBehaviour
             // bound is exclusive.
             ID = Name + Random.Range(1, 15);
             unitController.DataKey = ID;
-            RecordString = ID + "|" + Name + "|" + "M" + "|" + PlayerStartPosition.position.ToString() + "|" + ((SkinnedMeshRenderer)unit.transform.FindChild("Shark").GetComponentInChildren<SkinnedMeshRenderer>()).material.color.ToHexStringRGB();
+            RecordString = ID + "|" + Name + "|" + "M" + "|" + PlayerStartPosition.position.ToString() + "|" + unit.transform.FindChild("Shark").GetComponentInChildren<SkinnedMeshRenderer>().material.color.ToHexStringRGB();
             count++;
             PlayerRecord.Add(count.ToString(), RecordString);
             SaveRecord();
@@ -132,7 +132,7 @@ public class PlyerSaveData : MonoBehaviour
         UserPrefs.isGrownCubUp = true;
         GameObject grownCub = (GameObject)Instantiate(Resources.Load("SharkGameAnimals/SharkMalePartner"), GameObject.FindWithTag("Player").transform.position + new Vector3(15, 0, -15), Quaternion.identity);
         grownCub.GetComponent<Controller>().Name = Constants.Lion_Names[Random.Range(0, Constants.Lion_Names.Length)];
-        grownCub.gameObject.name = grownCub.GetComponent<Controller>().Name;
+        grownCub.name = grownCub.GetComponent<Controller>().Name;
         grownCub.GetComponent<Controller>().SaveData();
         UserPrefs.Save();
     }
@@ -144,7 +144,6 @@ public class PlyerSaveData : MonoBehaviour
     public void LoadRecord()
     {
         UserPrefs.Load();
-        PlayerRecord = new Hashtable();
         PlayerRecord = UserPrefs.PlayerRecord;
 
         // At most 3 records are restored: the leader from key "1" plus two partners. Key "1" must
@@ -183,8 +182,8 @@ public class PlyerSaveData : MonoBehaviour
                         unitController.SetData();
                     }
                     // Re-enabling the agent places it again after spawning at the origin.
-                    unit.GetComponent<UnityEngine.NavMeshAgent>().enabled = false;
-                    unit.GetComponent<UnityEngine.NavMeshAgent>().enabled = true;
+                    unit.GetComponent<NavMeshAgent>().enabled = false;
+                    unit.GetComponent<NavMeshAgent>().enabled = true;
                 }
             }
         }

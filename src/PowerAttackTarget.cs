@@ -21,17 +21,9 @@ public class PowerAttackTarget : MonoBehaviour {
 	{
 		TargetMarkImage = GetComponent<Image>();
 
-		// With a parent or without, the child's world position is placed on screen.
-		if (Target.transform.parent != null) // check if parent exist
-		{
-			// FindChild returns null when no child is named inSidePlacement, and the .transform
-			// access then throws.
-			Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
-		}
-		else
-		{
-			Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
-		}
+		// FindChild returns null when no child is named inSidePlacement, and the .transform
+		// access then throws.
+		Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
 	}
 	
 	// Update is called once per frame
@@ -39,14 +31,7 @@ public class PowerAttackTarget : MonoBehaviour {
 	{
 		if(Target)
 		{
-			if (Target.transform.parent != null) // check if parent exist
-			{
-				Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
-			}
-			else
-			{
-				Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
-			}
+			Tposition = Camera.main.WorldToScreenPoint(Target.transform.FindChild(inSidePlacement).transform.position);
 			
 			// Same behind-camera test as Start; z at or below zero hides the marker instead of
 			// placing it.
@@ -57,7 +42,7 @@ public class PowerAttackTarget : MonoBehaviour {
 					TargetMarkImage.enabled=true;
 				}
 				
-				TargetMarkImage.rectTransform.position = new Vector3 (Tposition.x, Tposition.y, Tposition.z);
+				TargetMarkImage.rectTransform.position = Tposition;
 			}
 			else
 			{

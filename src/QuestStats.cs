@@ -1,8 +1,6 @@
-using System; 
 using UnityEngine;
 using UnityEngine.UI;
 
-using System.Linq; using System.Text;
 /// <summary>
 /// Fills the quest panel rows in a fixed order: tasks, then kills, then eats. Row N shows number
 /// N+1.
@@ -58,7 +56,7 @@ public class QuestStats : MonoBehaviour
         quest_index_number = 0;
         while (i < QuestManager.Instance.TaskObj.Count)
         {
-            all_quests[quest_index_number].FindChild("MissionNumber").GetComponent<UnityEngine.UI.Text>().text = (quest_index_number + 1).ToString();
+            all_quests[quest_index_number].FindChild("MissionNumber").GetComponent<Text>().text = (quest_index_number + 1).ToString();
             all_quests[quest_index_number].FindChild("Discription").GetComponent<Text>().text = QuestManager.Instance.TaskObj[i].Detail;
             all_quests[quest_index_number].FindChild("Data").FindChild("Prize").GetComponent<Text>().text = QuestManager.Instance.TaskObj[i].Prize.ToString() + " XP";
             if (QuestManager.Instance.TaskObj[i].Number < 0)
@@ -85,7 +83,7 @@ public class QuestStats : MonoBehaviour
         i = 0;
         while (i < QuestManager.Instance.KillObjects.Count)
         {
-            all_quests[quest_index_number].FindChild("MissionNumber").GetComponent<UnityEngine.UI.Text>().text = (quest_index_number + 1).ToString();
+            all_quests[quest_index_number].FindChild("MissionNumber").GetComponent<Text>().text = (quest_index_number + 1).ToString();
             all_quests[quest_index_number].FindChild("Discription").GetComponent<Text>().text = QuestManager.Instance.KillObjects[i].Detail;
             all_quests[quest_index_number].FindChild("Data").FindChild("Prize").GetComponent<Text>().text = QuestManager.Instance.KillObjects[i].Prize.ToString() + " XP";
             if (QuestManager.Instance.KillObjects[i].killNumberOfObject < 0)
@@ -112,7 +110,7 @@ public class QuestStats : MonoBehaviour
         i = 0;
         while (i < QuestManager.Instance.EatObj.Count)
         {
-            all_quests[quest_index_number].FindChild("MissionNumber").GetComponent<UnityEngine.UI.Text>().text = (quest_index_number + 1).ToString();
+            all_quests[quest_index_number].FindChild("MissionNumber").GetComponent<Text>().text = (quest_index_number + 1).ToString();
             all_quests[quest_index_number].FindChild("Discription").GetComponent<Text>().text = QuestManager.Instance.EatObj[i].Detail;
             all_quests[quest_index_number].FindChild("Data").FindChild("Prize").GetComponent<Text>().text = QuestManager.Instance.EatObj[i].Prize.ToString() + " XP";
             if (QuestManager.Instance.EatObj[i].EatNumber < 0)

@@ -48,7 +48,6 @@ public class SoundManager : SingletonForScripts<SoundManager>
     /// </summary>
     public void GetAllOtherSoundEffect()
     {
-        AllOtherSoundEffect = new AudioSource[0];
         AllOtherSoundEffect = FindObjectsOfType<AudioSource>();
         AllOtherEffectOn_Off(UserPrefs.isSound);
     }

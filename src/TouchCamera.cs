@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityStandardAssets.Utility;
-using System.Linq;
 
 /// <summary>
 /// One finger inside TouchBox orbits and raises or lowers the SmoothFollow camera; two fingers
@@ -115,8 +114,6 @@ public class TouchCamera : MonoBehaviour {
 				}
 				else
 				{
-					
-					Vector2 screen = new Vector2(this.GetComponent<Camera>().pixelWidth, this.GetComponent<Camera>().pixelHeight);
 					
 					Vector2[] newTouchPositions = {
 						Input.GetTouch(0).position,

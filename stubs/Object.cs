@@ -86,7 +86,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return t; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activeSelfFlag; } }
 		public bool activeInHierarchy
 		{
