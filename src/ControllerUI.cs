@@ -100,15 +100,15 @@ public class ControllerUi : MonoBehaviour
             Debug.Log("there is popup");
             yield return new WaitForSeconds(1f);
         }
-        GameObject tempObj = (GameObject)Instantiate(Resources.Load("UI/Buy"));
+        GameObject buyPopup = (GameObject)Instantiate(Resources.Load("UI/Buy"));
         // Matching is by substring, so an ID containing both words sets both purchase flags.
         if (ID.Contains("Power"))
         {
-            tempObj.GetComponent<PopUp>().BuyPowerAttack = true;
+            buyPopup.GetComponent<PopUp>().BuyPowerAttack = true;
         }
         if (ID.Contains("Electric"))
         {
-            tempObj.GetComponent<PopUp>().BuyElectricAttack = true;
+            buyPopup.GetComponent<PopUp>().BuyElectricAttack = true;
         }
         isClicked = false;
     }

@@ -4,7 +4,7 @@ public class ShootArrow : MonoBehaviour
 {
     public GameObject Arrow;
     public GameObject ArrowParent;
-    private GameObject tempArrow;
+    private GameObject arrowCopy;
     public bool ShootNow;
     /// <summary>
     /// The held arrow is hidden while its spawned copy exists, then shown again.
@@ -21,7 +21,7 @@ public class ShootArrow : MonoBehaviour
     {
         if (ShootNow == true)
         {
-            if (tempArrow)
+            if (arrowCopy)
             {
             }
         }
@@ -29,16 +29,16 @@ public class ShootArrow : MonoBehaviour
 
     public void InitArrow()
     {
-        tempArrow = (GameObject)Instantiate(Arrow, Arrow.transform.position, Arrow.transform.rotation);
+        arrowCopy = (GameObject)Instantiate(Arrow, Arrow.transform.position, Arrow.transform.rotation);
         ShootStart();
         // Each copy lasts 1.8 s; the held arrow shows again 1.8 s after the last one.
-        Destroy(tempArrow, 1.8f);
+        Destroy(arrowCopy, 1.8f);
         CancelInvoke("DestroyArrow");
         Invoke("DestroyArrow", 1.8f);
     }
     private void DestroyArrow()
     {
-        Destroy(tempArrow);
+        Destroy(arrowCopy);
         ShootEnd();
     }
 }
